@@ -1,0 +1,85 @@
+using HutongGames.PlayMaker;
+
+using UnityEngine;
+
+/// <summary>
+/// Action that relays the control's ControlHidden event to the FSM while its state is active.
+/// </summary>
+[ActionCategory("zz_DF GUI - *Control")]
+[Tooltip("Sends an FSM event when a component's ControlHidden event is raised")]
+public sealed class DFGUIControlControlHiddenEvent : FsmStateAction
+{
+
+	#region Fields
+
+	private dfControl cachedTarget;
+
+	[RequiredField]
+	[CheckForComponent(typeof(dfControl))]
+	[Tooltip("The dfControl instance")]
+	public FsmOwnerDefault target;
+
+	[Tooltip("If there is more than one dfControl component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]
+	public dfControl targetComponent;
+
+	[RequiredField]
+	[Tooltip("The FSM event to send when the event is raised.")]
+	public FsmEvent sendEvent;
+
+	[Tooltip("If checked, the event will be broadcast globally")]
+	public bool broadcastEvent;
+	public bool finishWhenEventFired;
+
+	[UIHint(UIHint.Variable)]
+	public FsmObject _control;
+	[UIHint(UIHint.Variable)]
+	public FsmBool _value;
+
+	#endregion
+
+	public override void Reset()
+	{
+		cachedTarget = null;
+		target = null;
+		sendEvent = null;
+		_control = null;
+		_value = null;
+	}
+
+	public override void OnEnter()
+	{
+		// An explicitly assigned component wins; otherwise the first dfControl on the owner target
+		// is used.
+		cachedTarget = targetComponent ?? Fsm.GetOwnerDefaultTarget(target).GetComponent<dfControl>();
+		cachedTarget.ControlHidden += new PropertyChangedEventHandler<bool>(OnEventRaised);
+	}
+
+	public override void OnExit()
+	{
+		// A new delegate still removes the handler, since delegates compare by target object and
+		// method.
+		cachedTarget.ControlHidden -= new PropertyChangedEventHandler<bool>(OnEventRaised);
+		cachedTarget = null;
+	}
+
+	private void OnEventRaised(dfControl control, bool value)
+	{
+		_control = control;
+		_value = value;
+		// Broadcast sends the event to every FSM; otherwise only this FSM receives it.
+		if (broadcastEvent)
+		{
+			PlayMakerFSM.BroadcastEvent(sendEvent);
+		}
+		else
+		{
+			Fsm.Event(sendEvent);
+		}
+		// Finishing comes after the event so the transition has already been requested.
+		if (finishWhenEventFired)
+		{
+			Finish();
+		}
+	}
+
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using HutongGames.PlayMaker;
+using Tooltip = HutongGames.PlayMaker.TooltipAttribute;
+
+/// <summary>
+/// Bridges the dfControl MouseLeave event into this FSM. The action listens only while its state is
+/// active.
+/// </summary>
+[ActionCategory("zz_DF GUI - *Control")]
+[Tooltip( "Sends an FSM event when a component's MouseLeave event is raised" )]
+public sealed class DFGUIControlMouseLeaveEvent : FsmStateAction
+{
+	private dfControl cachedTarget;
+
+	[ RequiredField()]
+	[ CheckForComponent( typeof(dfControl) )]
+	[ Tooltip( "The dfControl instance" )]
+	public FsmOwnerDefault target;
+
+	[ Tooltip( "If there is more than one dfControl component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise." ) ]
+	public dfControl targetComponent;
+
+	[ RequiredField()]
+	[ Tooltip( "The FSM event to send when the event is raised." ) ]
+	public FsmEvent sendEvent;
+
+	[ Tooltip( "If checked, the event will be broadcast globally" )]
+	public bool broadcastEvent;
+
+	public bool finishWhenEventFired = false;
+
+	[UIHint(UIHint.Variable)]
+	public FsmObject _control;
+
+	[UIHint(UIHint.Variable)]
+	public object _mouseEvent;
+
+	public DFGUIControlMouseLeaveEvent()
+	{
+	}
+
+	public override void Reset()
+	{
+		cachedTarget = null;
+		target = null;
+		sendEvent = null;
+		_control = null;
+		_mouseEvent = null;
+	}
+
+	public override void OnEnter()
+	{
+		// An assigned targetComponent wins over the owner lookup. The ?? tests only for a true
+		// null reference, not Unity's destroyed-object equality.
+		cachedTarget = targetComponent ?? Fsm.GetOwnerDefaultTarget( target ).GetComponent<dfControl>();
+		cachedTarget.MouseLeave += OnEventRaised;
+	}
+
+	public override void OnExit()
+	{
+		// This removes the handler added in OnEnter, so re-entering the state never stacks
+		// handlers and no events arrive after leaving.
+		cachedTarget.MouseLeave -= OnEventRaised;
+		cachedTarget = null;
+	}
+
+	private void OnEventRaised( dfControl control, dfMouseEventArgs mouseEvent )
+	{
+		// The details are stored before the event is sent, so the receiving state can already read
+		// them.
+		_control = control;
+		_mouseEvent = mouseEvent;
+
+		if( broadcastEvent )
+		{
+			PlayMakerFSM.BroadcastEvent( sendEvent );
+		}
+		else
+		{
+			Fsm.Event( sendEvent );
+		}
+
+		// Finish runs only after the event has been sent, so the transition request comes first.
+		if( finishWhenEventFired )
+		{
+			Finish();
+		}
+	}
+}

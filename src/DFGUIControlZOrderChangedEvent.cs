@@ -1,0 +1,97 @@
+using System;
+using UnityEngine;
+using HutongGames.PlayMaker;
+
+/// <summary>
+/// Relays the target control's ZOrderChanged event to the FSM for as long as the state is active.
+/// </summary>
+[ActionCategory("zz_DF GUI - *Control")]
+[Tooltip("Sends an FSM event when a component's ZOrderChanged event is raised")]
+public sealed class DFGUIControlZOrderChangedEvent : FsmStateAction
+{
+	#region Action parameters
+
+	private dfControl cachedTarget;
+
+	[CheckForComponent( typeof( dfControl ) )]
+	[RequiredField]
+	[Tooltip( "The dfControl instance" )]
+	public FsmOwnerDefault target;
+
+	[Tooltip( "If there is more than one dfControl component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise." )]
+	public dfControl targetComponent;
+
+	[RequiredField]
+	[Tooltip( "The FSM event to send when the event is raised." )]
+	public FsmEvent sendEvent;
+	
+	[Tooltip("If checked, the event will be broadcast globally")]
+	public bool broadcastEvent;
+
+	public bool finishWhenEventFired;
+
+    // Event paramters storage
+
+    [UIHint( UIHint.Variable )]
+    public FsmObject _control;
+
+    [UIHint( UIHint.Variable )]
+    public FsmInt _value;
+    #endregion
+
+
+    #region Lifecycle methods
+
+	public override void Reset()
+	{
+		cachedTarget = null;
+		target = null;
+		
+		sendEvent = null;
+		_control = null;
+        _value = null;
+	}
+
+	public override void OnEnter()
+	{
+		// An explicitly assigned component wins over a lookup on the owner GameObject, which only
+		// finds one dfControl.
+		cachedTarget = ( targetComponent ?? Fsm.GetOwnerDefaultTarget( target ).GetComponent<dfControl>() );
+		
+		// The handler is removed in OnExit; leaving it attached would keep firing events into a
+		// state that is no longer active.
+		cachedTarget.ZOrderChanged += OnEventRaised;
+	}
+
+	public override void OnExit()
+    {
+        cachedTarget.ZOrderChanged -= OnEventRaised;
+		cachedTarget = null;
+    }
+
+    /// <summary>
+    /// The control and new z-order are stored first, so states reacting to the event see current
+    /// values.
+    /// </summary>
+    private void OnEventRaised( dfControl control, int value )
+    {
+        _control = control;
+        _value = value;
+
+        if( broadcastEvent )
+        {
+            PlayMakerFSM.BroadcastEvent( sendEvent );
+        }
+        else
+        {
+            Fsm.Event( sendEvent );
+        }
+		
+		// Without this flag the action keeps listening until the state exits.
+		if( finishWhenEventFired )
+		{
+			Finish();
+		}
+    }
+    #endregion
+}

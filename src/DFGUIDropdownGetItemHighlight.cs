@@ -1,0 +1,77 @@
+using System;
+using HutongGames.PlayMaker;
+
+/// <summary>
+/// Copies the dropdown's ItemHighlight string into an FSM string, once on enter or again every
+/// frame.
+/// </summary>
+[ActionCategory("zz_DF GUI - Dropdown")]
+[Tooltip("Gets the component's ItemHighlight property")]
+public sealed class DFGUIDropdownGetItemHighlight : FsmStateAction
+{
+	#region Action parameters
+
+	private dfDropdown cachedTarget;
+
+	[Tooltip( "The GameObject containing the dfDropdown instance" )]
+	[CheckForComponent( typeof( dfDropdown ) )]
+	[RequiredField]
+	public FsmOwnerDefault target;
+
+	[Tooltip( "If there is more than one dfDropdown component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise." )]
+	public dfDropdown targetComponent;
+
+	// Secondary parameters
+
+	[UIHint( UIHint.Variable )]
+	[Tooltip( "Stores the ItemHighlight value" )]
+	[RequiredField]
+	public FsmString storeItemHighlight;
+
+	[Tooltip( "If checked, the action runs each frame." )]
+	public bool everyFrame;
+	#endregion
+
+
+	#region Lifecycle methods
+	public override void Reset()
+	{
+		cachedTarget = null;
+		target = null;
+		
+		storeItemHighlight = new FsmString();
+		everyFrame = false;
+	}
+
+	public override void OnEnter()
+	{
+		// An explicitly assigned component takes precedence over looking one up on the owner
+		// GameObject.
+		cachedTarget = ( targetComponent ?? Fsm.GetOwnerDefaultTarget( target ).GetComponent<dfDropdown>() );
+		
+		storeItemHighlight.Value =
+			cachedTarget.ItemHighlight;
+		
+		// Finishing here stops OnUpdate from running, so everyFrame is the only way to keep the
+		// value current.
+		if( !everyFrame )
+		{
+			Finish();
+		}
+	}
+	
+	public override void OnUpdate()
+	{
+		if( everyFrame )
+		{
+			storeItemHighlight.Value =
+				cachedTarget.ItemHighlight;
+		}
+	}
+
+	public override void OnExit()
+	{
+		cachedTarget = null;
+	}
+	#endregion
+}

@@ -1,0 +1,58 @@
+using HutongGames.PlayMaker;
+
+[ActionCategory("zz_DF GUI - Dropdown")]
+[Tooltip("Gets the component's MaxListHeight property")]
+public sealed class DFGUIDropdownGetMaxListHeight : FsmStateAction
+{
+    private dfDropdown cachedTarget;
+
+    [CheckForComponent(typeof(dfDropdown))]
+    [RequiredField]
+    [Tooltip("The GameObject containing the dfDropdown instance")]
+    public FsmOwnerDefault target;
+
+    [Tooltip("If there is more than one dfDropdown component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]
+    public dfDropdown targetComponent;
+
+    [Tooltip("Stores the MaxListHeight value")]
+    [RequiredField]
+    [UIHint(UIHint.Variable)]
+    public FsmInt storeMaxListHeight;
+
+    [Tooltip("If checked, the action runs each frame.")]
+    public bool everyFrame;
+
+    public override void Reset()
+    {
+        cachedTarget = null;
+        target = null;
+        storeMaxListHeight = new FsmInt();
+        everyFrame = false;
+    }
+
+    public override void OnEnter()
+    {
+        // An assigned targetComponent wins over looking up a dfDropdown on the owner GameObject.
+        cachedTarget = (targetComponent ?? Fsm.GetOwnerDefaultTarget(target).GetComponent<dfDropdown>());
+        storeMaxListHeight.Value = cachedTarget.MaxListHeight;
+        if (!everyFrame)
+        {
+            // Finishing right away stops the per-frame copy in OnUpdate.
+            Finish();
+        }
+    }
+
+    public override void OnUpdate()
+    {
+        if (everyFrame)
+        {
+            storeMaxListHeight.Value = cachedTarget.MaxListHeight;
+        }
+    }
+
+    public override void OnExit()
+    {
+        // The reference is dropped so that the next OnEnter resolves the target again.
+        cachedTarget = null;
+    }
+}

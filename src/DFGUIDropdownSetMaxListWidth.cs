@@ -1,0 +1,77 @@
+using HutongGames.PlayMaker;
+
+[ActionCategory("zz_DF GUI - Dropdown")]
+[Tooltip("Sets the component's MaxListWidth property")]
+public sealed class DFGUIDropdownSetMaxListWidth : FsmStateAction
+{
+    private int _previousValue;
+
+    private dfDropdown cachedTarget;
+
+    [RequiredField]
+    [CheckForComponent(typeof(dfDropdown))]
+    [Tooltip("The GameObject containing the dfDropdown instance")]
+    public FsmOwnerDefault target;
+
+    [Tooltip("If there is more than one dfDropdown component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]
+    public dfDropdown targetComponent;
+
+    [Tooltip("Stores the MaxListWidth value")]
+    [RequiredField]
+    public FsmInt storeMaxListWidth;
+
+    [Tooltip("If checked, the action runs each frame.")]
+    public bool everyFrame;
+
+    [Tooltip("If checked, resets the value of MaxListWidth when exiting.")]
+    public bool resetOnExit;
+
+    public override void Reset()
+    {
+        cachedTarget = null;
+        target = null;
+        _previousValue = 0;
+        storeMaxListWidth = new FsmInt();
+        everyFrame = false;
+        resetOnExit = false;
+    }
+
+    public override void OnEnter()
+    {
+        // An explicitly assigned component takes priority; otherwise the first dfDropdown on the
+        // target GameObject is used.
+        cachedTarget = (targetComponent ?? Fsm.GetOwnerDefaultTarget(target).GetComponent<dfDropdown>());
+        if (resetOnExit)
+        {
+            _previousValue = cachedTarget.MaxListWidth;
+        }
+        cachedTarget.MaxListWidth = storeMaxListWidth.Value;
+        if (!everyFrame)
+        {
+            // Without everyFrame the action finishes at once and OnUpdate stops reapplying the
+            // value.
+            Finish();
+        }
+    }
+
+    public override void OnUpdate()
+    {
+        if (everyFrame)
+        {
+            cachedTarget.MaxListWidth = storeMaxListWidth.Value;
+        }
+    }
+
+    public override void OnExit()
+    {
+        if (resetOnExit)
+        {
+            // This restores the width saved in OnEnter.
+            cachedTarget.MaxListWidth = _previousValue;
+        }
+        // The stored values are reset so nothing carries over to the next time the state is
+        // entered.
+        _previousValue = 0;
+        cachedTarget = null;
+    }
+}

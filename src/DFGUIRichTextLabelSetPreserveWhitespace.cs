@@ -1,0 +1,59 @@
+using HutongGames.PlayMaker;
+
+[Tooltip("Sets the component's PreserveWhitespace property")]
+[ActionCategory("zz_DF GUI - Label (RichText)")]
+public sealed class DFGUIRichTextLabelSetPreserveWhitespace : FsmStateAction
+{
+    private bool _previousValue;
+    private dfRichTextLabel cachedTarget;
+    [RequiredField]
+    [Tooltip("The GameObject containing the dfRichTextLabel instance")]
+    [CheckForComponent(typeof(dfRichTextLabel))]
+    public FsmOwnerDefault target;
+    [Tooltip("If there is more than one dfRichTextLabel component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]
+    public dfRichTextLabel targetComponent;
+    [RequiredField]
+    [Tooltip("Stores the PreserveWhitespace value")]
+    public FsmBool storePreserveWhitespace;
+    [Tooltip("If checked, the action runs each frame.")]
+    public bool everyFrame;
+    [Tooltip("If checked, resets the value of PreserveWhitespace when exiting.")]
+    public bool resetOnExit;
+
+    public override void Reset()
+    {
+        cachedTarget = null;
+        this.target = null;
+        this._previousValue = false;
+        this.storePreserveWhitespace = new FsmBool();
+        this.everyFrame = false;
+        this.resetOnExit = false;
+    }
+
+    public override void OnEnter() {
+        // An assigned targetComponent wins over the owner lookup; with neither, the lookup result
+        // is null and the next access throws.
+        this.cachedTarget = this.targetComponent ??
+            base.Fsm.GetOwnerDefaultTarget(this.target).GetComponent<dfRichTextLabel>();
+        // The flag is captured before it is overwritten and only when resetOnExit is set;
+        // otherwise OnExit leaves the new flag in place.
+        if (this.resetOnExit) {
+            _previousValue = this.cachedTarget.PreserveWhitespace;
+        }
+        this.cachedTarget.PreserveWhitespace = this.storePreserveWhitespace.Value;
+        if (!this.everyFrame) { base.Finish(); }
+    }
+
+    public override void OnUpdate() {
+        if (this.everyFrame) { this.cachedTarget.PreserveWhitespace = this.storePreserveWhitespace.Value; }
+    }
+    public override void OnExit()
+    {
+        // Restores the flag seen on entry, discarding any per-frame writes made during the state.
+        if (this.resetOnExit) {
+            this.cachedTarget.PreserveWhitespace = this._previousValue;
+        }
+        this._previousValue = false;
+        this.cachedTarget = null;
+    }
+}

@@ -1,0 +1,65 @@
+using HutongGames.PlayMaker;
+using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
+
+[ActionCategory("zz_DF GUI - Slider/Scroll/ProgressBar")]
+[Tooltip("Gets the component's RightToLeft property")]
+public sealed class DFGUISliderGetRightToLeft : FsmStateAction
+{
+	private dfSlider cachedTarget;
+
+	[CheckForComponent(typeof(dfSlider))]
+	[Tooltip("The GameObject containing the dfSlider instance")]
+	[RequiredField]
+	public FsmOwnerDefault target;
+
+	[Tooltip("If there is more than one dfSlider component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]
+	public dfSlider targetComponent;
+
+	[Tooltip("Stores the RightToLeft value")]
+	[RequiredField]
+	[UIHint(UIHint.Variable)]
+	public FsmBool storeRightToLeft;
+
+	[Tooltip("If checked, the action runs each frame.")]
+	public bool everyFrame;
+
+	public override void Reset()
+	{
+		cachedTarget = null;
+		target = null;
+		storeRightToLeft = new FsmBool();
+		everyFrame = false;
+	}
+
+	public override void OnEnter()
+	{
+		// The component in targetComponent takes priority; otherwise the first dfSlider on the
+		// target GameObject is used. The lookup happens once per entry.
+		cachedTarget = targetComponent ?? Fsm.GetOwnerDefaultTarget(target).GetComponent<dfSlider>();
+		storeRightToLeft.Value = cachedTarget.RightToLeft;
+		// With everyFrame off, the action finishes after one read.
+		if (!everyFrame)
+		{
+			Finish();
+		}
+	}
+
+	public override void OnUpdate()
+	{
+		// Copies the direction flag each frame so the variable tracks changes made elsewhere.
+		if (everyFrame)
+		{
+			storeRightToLeft.Value = cachedTarget.RightToLeft;
+		}
+	}
+
+	/// <summary>
+	/// Clearing the reference makes the next entry resolve the target again.
+	/// </summary>
+	public override void OnExit()
+	{
+		cachedTarget = null;
+	}
+
+}

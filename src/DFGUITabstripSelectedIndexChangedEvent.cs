@@ -1,0 +1,85 @@
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+
+/// <summary>
+/// Forwards the tabstrip's SelectedIndexChanged event to the FSM as long as the state is active.
+/// </summary>
+[Tooltip("Sends an FSM event when a component's SelectedIndexChanged event is raised")]
+[ActionCategory("zz_DF GUI - Container")]
+public sealed class DFGUITabstripSelectedIndexChangedEvent : FsmStateAction
+{
+    private dfTabstrip cachedTarget;
+    
+	[RequiredField]
+    [Tooltip("The dfTabstrip instance")]
+    [CheckForComponent(typeof(dfTabstrip))]
+    public FsmOwnerDefault target;
+		
+    [Tooltip("If there is more than one dfTabstrip component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]
+    public dfTabstrip targetComponent;
+    
+    [RequiredField]
+    [Tooltip("The FSM event to send when the event is raised.")]
+    public FsmEvent sendEvent;
+ 
+    [Tooltip("If checked, the event will be broadcast globally")]
+    public bool broadcastEvent;
+
+    /// <summary>
+    /// When checked, the action finishes after the first change; the handler stays attached until
+    /// OnExit.
+    /// </summary>
+    public bool finishWhenEventFired;
+    
+    [UIHint(UIHint.Variable)]
+    public FsmObject _control;
+
+    [UIHint(UIHint.Variable)]
+    public FsmInt _value;
+
+    public override void Reset()
+    {
+        cachedTarget = null;
+        target = null;
+        sendEvent = null;
+        _control = null;
+        _value = null;
+    }
+
+    public override void OnEnter()
+    {
+        cachedTarget = targetComponent ?? Fsm.GetOwnerDefaultTarget(target).GetComponent<dfTabstrip>();
+        
+        // Paired with the removal in OnExit so each state visit adds exactly one handler.
+        cachedTarget.SelectedIndexChanged += OnEventRaised;
+    }
+
+    public override void OnExit()
+    {
+        cachedTarget.SelectedIndexChanged -= OnEventRaised;
+        cachedTarget = null;
+    }
+
+    void OnEventRaised( dfControl control, int value )
+    {
+        // These assignments replace the fields with new wrappers instead of writing into the bound
+        // FSM variables.
+        _control = control;
+        _value = value;
+
+        if(broadcastEvent)
+        {
+            PlayMakerFSM.BroadcastEvent(sendEvent);
+        }
+        else
+        {
+            Fsm.Event(sendEvent);
+        }
+
+        if(finishWhenEventFired)
+        {
+            Finish();
+        }
+    }
+}

@@ -1,0 +1,49 @@
+// The start: does the engine's part and no more. It builds a scene from the real classes on the
+// stand-ins, runs a few frames of the engine loop and prints what came back.
+using System;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		// An FSM that stores an encrypted score, then reads it back in its next state.
+		var game = new GameObject("Game");
+		var save = new PlayerPrefsSetIntEncrypted();
+		save.Reset();
+		save.keys = new FsmString[] { "score" };
+		save.values = new FsmInt[] { 1250 };
+		var load = new PlayerPrefsGetIntCrypted();
+		load.Reset();
+		load.keys = new FsmString[] { "score" };
+		load.variables = new FsmInt[] { 0 };
+		var quality = new SetQualityLevel();
+		quality.Reset();
+		quality.levelIndex = 2;
+		var fsm = game.AddComponent<PlayMakerFSM>();
+		fsm.Fsm.AddState("Save", save, quality);
+		fsm.Fsm.AddState("Load", load);
+		fsm.Fsm.AddTransition("Save", Fsm.Finished, "Load");
+
+		// Behaviours the scene's buttons and FSMs call.
+		var trial = game.AddComponent<SystemTimeEncrypt>();
+		var filter = game.AddComponent<RestrictTextInput>();
+		filter.textInput = "Jo-Ann 7!";
+		var camera = new GameObject("Camera").AddComponent<SmoothDamp>();
+		camera.target = game.transform;
+
+		trial.Invoke("TrialGameStart", 0f);
+		trial.Invoke("CompareDates", 0f);
+		EngineLoop.Run(30);
+		filter.ConvertInput();
+
+		Console.WriteLine("stored score: " + PlayerPrefs.GetString("score"));
+		Console.WriteLine("score read back: " + load.variables[0].Value);
+		Console.WriteLine("quality level: " + QualitySettings.GetQualityLevel());
+		Console.WriteLine("trial compare: " + trial.trialCompare);
+		Console.WriteLine("filtered name: " + filter.correctedOutput);
+		Console.WriteLine("camera at: " + camera.transform.position);
+	}
+}

@@ -34,10 +34,29 @@ public static class Program
 		var camera = new GameObject("Camera").AddComponent<SmoothDamp>();
 		camera.target = game.transform;
 
+		// A menu FSM that waits for its button's click, then writes the title label.
+		var menu = new GameObject("Menu");
+		var button = menu.AddComponent<dfButton>();
+		var title = new GameObject("Title").AddComponent<dfLabel>();
+		var click = new DFGUIControlClickEvent();
+		click.Reset();
+		click.sendEvent = new FsmEvent("CLICKED");
+		var setTitle = new DFGUILabelSetText();
+		setTitle.Reset();
+		setTitle.targetComponent = title;
+		setTitle.storeText = "Let's play";
+		var menuFsm = menu.AddComponent<PlayMakerFSM>();
+		menuFsm.Fsm.AddState("Wait", click);
+		menuFsm.Fsm.AddState("Title", setTitle);
+		menuFsm.Fsm.AddTransition("Wait", "CLICKED", "Title");
+
 		trial.Invoke("TrialGameStart", 0f);
 		trial.Invoke("CompareDates", 0f);
 		EngineLoop.Run(30);
 		filter.ConvertInput();
+		button.OnMouseDown(new dfMouseEventArgs(button));
+		button.OnMouseUp(new dfMouseEventArgs(button));
+		button.DoClick();
 
 		Console.WriteLine("stored score: " + PlayerPrefs.GetString("score"));
 		Console.WriteLine("score read back: " + load.variables[0].Value);
@@ -45,5 +64,6 @@ public static class Program
 		Console.WriteLine("trial compare: " + trial.trialCompare);
 		Console.WriteLine("filtered name: " + filter.correctedOutput);
 		Console.WriteLine("camera at: " + camera.transform.position);
+		Console.WriteLine("menu state after the click: " + menuFsm.Fsm.ActiveStateName + ", title: " + title.Text);
 	}
 }

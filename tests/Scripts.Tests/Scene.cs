@@ -31,6 +31,33 @@ namespace Scripts.Tests
 			return fsm;
 		}
 
+		/// <summary>An FSM on the owner whose one state holds the actions, run for one frame.</summary>
+		protected static PlayMakerFSM Run(GameObject owner, params FsmStateAction[] actions)
+		{
+			return RunStates(owner, actions);
+		}
+
+		/// <summary>
+		/// An FSM whose "Listen" state holds the event action, sending HEARD, which leads to the
+		/// state "Heard". The action's inspector fields are set by name, as the editor would.
+		/// </summary>
+		protected static PlayMakerFSM Listen(GameObject owner, FsmStateAction action, bool broadcast = false)
+		{
+			Field(action, "sendEvent", new FsmEvent("HEARD"));
+			Field(action, "broadcastEvent", broadcast);
+			var fsm = owner.AddComponent<PlayMakerFSM>();
+			fsm.Fsm.AddState("Listen", action);
+			fsm.Fsm.AddState("Heard");
+			fsm.Fsm.AddTransition("Listen", "HEARD", "Heard");
+			EngineLoop.Frame();
+			return fsm;
+		}
+
+		protected static void Field(object action, string name, object value)
+		{
+			action.GetType().GetField(name).SetValue(action, value);
+		}
+
 		protected static T Action<T>() where T : FsmStateAction, new()
 		{
 			var action = new T();

@@ -144,6 +144,8 @@ public class dfControl : MonoBehaviour
 
 	public bool IsInteractive { get; set; } = true;
 
+	public bool CanFocus { get; set; }
+
 	/// <summary>Whether the control's text is localized. There is no language table here.</summary>
 	public bool IsLocalized { get; set; }
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -32,6 +33,79 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			DestroyImmediate(obj);
+		}
+
+		/// <summary>
+		/// Copies a GameObject with its components and child GameObjects, as the engine clones a
+		/// prefab: references inside the copied hierarchy point at the copies, event subscribers are
+		/// not copied, and each copied component gets its Awake.
+		/// </summary>
+		public static GameObject Instantiate(GameObject original)
+		{
+			var copies = new Dictionary<Object, Object>();
+			CopyTree(original, copies);
+			foreach (Object copy in copies.Values)
+			{
+				Relink(copy, copies);
+			}
+			var root = (GameObject)copies[original];
+			root.transform.parent = null;
+			foreach (GameObject go in copies.Values.OfType<GameObject>())
+			{
+				EngineLoop.Register(go);
+				foreach (Component component in go.components.ToArray())
+				{
+					EngineLoop.Call(component, "Awake");
+				}
+			}
+			return root;
+		}
+
+		private static void CopyTree(GameObject original, Dictionary<Object, Object> copies)
+		{
+			copies[original] = (Object)original.MemberwiseClone();
+			foreach (Component component in original.components)
+			{
+				var copy = (Component)component.MemberwiseClone();
+				if (copy is MonoBehaviour behaviour)
+				{
+					behaviour.started = false;
+				}
+				copies[component] = copy;
+			}
+			foreach (Transform child in original.transform.children)
+			{
+				CopyTree(child.gameObject, copies);
+			}
+		}
+
+		/// <summary>Points the copy's fields, lists included, at the copies; drops event subscribers.</summary>
+		private static void Relink(Object copy, Dictionary<Object, Object> copies)
+		{
+			for (Type type = copy.GetType(); type != typeof(Object); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					object value = field.GetValue(copy);
+					if (value is Delegate)
+					{
+						field.SetValue(copy, null);
+					}
+					else if (value is Object reference && copies.TryGetValue(reference, out Object mapped))
+					{
+						field.SetValue(copy, mapped);
+					}
+					else if (value is IList list && field.FieldType.IsGenericType && typeof(Object).IsAssignableFrom(field.FieldType.GetGenericArguments()[0]))
+					{
+						var relinked = (IList)Activator.CreateInstance(field.FieldType);
+						foreach (Object item in list)
+						{
+							relinked.Add(item != null && copies.TryGetValue(item, out Object m) ? m : item);
+						}
+						field.SetValue(copy, relinked);
+					}
+				}
+			}
 		}
 
 		public override string ToString()

@@ -1,0 +1,200 @@
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Scripts.Tests
+{
+	public class ListAndScrollTests : Scene
+	{
+		private static T AddItem<T>(string item) where T : FsmStateAction, new()
+		{
+			var add = Action<T>();
+			Field(add, "_item", (FsmString)item);
+			return add;
+		}
+
+		[Fact]
+		public void ListboxItemsSelectionAndScrollingWorkThroughItsActions()
+		{
+			var go = new GameObject("List");
+			var list = go.AddComponent<dfListbox>();
+			list.Height = 50f;
+			var select = Action<DFGUIListboxSetSelectedIndex>();
+			select.storeSelectedIndex = 3;
+			var item = Action<DFGUIListboxGetSelectedItem>();
+			var ensure = Action<DFGUIListboxCallEnsureVisible>();
+			ensure._index = 3;
+			var scroll = Action<DFGUIListboxGetScrollPosition>();
+
+			RunStates(go,
+				new FsmStateAction[] { AddItem<DFGUIListboxCallAddItem>("a"), AddItem<DFGUIListboxCallAddItem>("b"),
+					AddItem<DFGUIListboxCallAddItem>("c"), AddItem<DFGUIListboxCallAddItem>("d") },
+				new FsmStateAction[] { select, item, ensure, scroll });
+
+			Assert.Equal(new[] { "a", "b", "c", "d" }, list.Items);
+			Assert.Equal("d", item.storeSelectedItem.Value);
+			Assert.Equal(50f, scroll.storeScrollPosition.Value);
+		}
+
+		[Fact]
+		public void ListboxClicksAndSelectionChangesReachTheFsm()
+		{
+			var go = new GameObject("List");
+			var list = go.AddComponent<dfListbox>();
+			list.AddItem("a");
+			list.AddItem("b");
+			var clicked = Action<DFGUIListboxItemClickedEvent>();
+			var clickFsm = Listen(go, clicked);
+			var changed = Action<DFGUIListboxSelectedIndexChangedEvent>();
+			var changeFsm = Listen(go, changed);
+
+			list.OnItemClicked(1);
+
+			Assert.Equal("Heard", clickFsm.Fsm.ActiveStateName);
+			Assert.Equal(1, clicked._value.Value);
+			Assert.Equal("Heard", changeFsm.Fsm.ActiveStateName);
+			Assert.Equal("b", list.SelectedValue);
+		}
+
+		[Fact]
+		public void DropdownItemsPopupAndSelectionWorkThroughItsActions()
+		{
+			var go = new GameObject("Dropdown");
+			var dropdown = go.AddComponent<dfDropdown>();
+			var select = Action<DFGUIDropdownSetSelectedValue>();
+			select.storeSelectedValue = "Hard";
+			var index = Action<DFGUIDropdownGetSelectedIndex>();
+
+			RunStates(go,
+				new FsmStateAction[] { AddItem<DFGUIDropdownCallAddItem>("Easy"), AddItem<DFGUIDropdownCallAddItem>("Hard"),
+					Action<DFGUIDropdownCallOpenPopup>() },
+				new FsmStateAction[] { select, index });
+			Assert.True(dropdown.IsPopupOpen);
+			Assert.Equal(1, index.storeSelectedIndex.Value);
+
+			Run(go, Action<DFGUIDropdownCallClosePopup>());
+			Assert.False(dropdown.IsPopupOpen);
+		}
+
+		[Fact]
+		public void DropdownSelectionChangeReachesTheFsm()
+		{
+			var go = new GameObject("Dropdown");
+			var dropdown = go.AddComponent<dfDropdown>();
+			dropdown.AddItem("Easy");
+			var changed = Action<DFGUIDropdownSelectedIndexChangedEvent>();
+			var fsm = Listen(go, changed);
+
+			dropdown.SelectedIndex = 0;
+
+			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
+			Assert.Equal(0, changed._value.Value);
+		}
+
+		[Fact]
+		public void ListRulesForIndicesAndValuesThatAreNotThere()
+		{
+			var list = new GameObject("List").AddComponent<dfListbox>();
+			list.AddItem("a");
+			list.AddItem("b");
+
+			list.SelectedIndex = 9;
+			Assert.Equal(1, list.SelectedIndex);
+			list.SelectedIndex = -5;
+			Assert.Equal(-1, list.SelectedIndex);
+			Assert.Null(list.SelectedItem);
+
+			list.SelectedValue = "a";
+			list.SelectedValue = "zzz";
+			Assert.Equal("a", list.SelectedValue);
+		}
+
+		[Fact]
+		public void EnsureVisibleScrollsDownToARowBelowTheVisibleOnesAndBackUp()
+		{
+			var list = new GameObject("List").AddComponent<dfListbox>();
+			list.ItemHeight = 20;
+			list.Height = 60f;
+
+			list.EnsureVisible(1);
+			Assert.Equal(0f, list.ScrollPosition);
+			list.EnsureVisible(5);
+			Assert.Equal(60f, list.ScrollPosition);
+			list.EnsureVisible(2);
+			Assert.Equal(40f, list.ScrollPosition);
+		}
+
+		private static dfScrollPanel PanelWithRows(GameObject go, int rows)
+		{
+			var panel = go.AddComponent<dfScrollPanel>();
+			panel.Size = new Vector2(100f, 100f);
+			for (int i = 0; i < rows; i++)
+			{
+				var row = panel.AddControl(new GameObject("Row" + i).AddComponent<dfPanel>());
+				row.Size = new Vector2(150f, 40f);
+				row.RelativePosition = new Vector3(0f, i * 40f, 0f);
+			}
+			return panel;
+		}
+
+		[Fact]
+		public void ScrollPanelCommandsMoveTheScrollPositionAndLayOutTheChildren()
+		{
+			var go = new GameObject("Panel");
+			var panel = PanelWithRows(go, 5);
+			var position = Action<DFGUIScrollPanelGetScrollPosition>();
+
+			RunStates(go, new FsmStateAction[] { Action<DFGUIScrollPanelCallScrollToBottom>(), Action<DFGUIScrollPanelCallScrollToRight>() },
+				new FsmStateAction[] { position });
+			Assert.Equal(new Vector2(50f, 100f), position.storeScrollPosition.Value);
+
+			Run(go, Action<DFGUIScrollPanelCallScrollToTop>(), Action<DFGUIScrollPanelCallScrollToLeft>());
+			Assert.Equal(Vector2.zero, panel.ScrollPosition);
+
+			panel.ScrollPosition = new Vector2(5f, 5f);
+			Run(go, Action<DFGUIScrollPanelCallReset>(), Action<DFGUIScrollPanelCallFitToContents>());
+			Assert.Equal(Vector2.zero, panel.ScrollPosition);
+			Assert.Equal(new Vector2(150f, 200f), panel.Size);
+
+			panel.Size = new Vector2(250f, 300f);
+			Run(go, Action<DFGUIScrollPanelCallCenterChildControls>());
+			Assert.Equal(new Vector3(50f, 50f, 0f), panel.Controls[0].RelativePosition);
+			Assert.Equal(new Vector3(50f, 210f, 0f), panel.Controls[4].RelativePosition);
+		}
+
+		[Fact]
+		public void ScrollToBottomOfChildrenThatFitStaysAtZero()
+		{
+			var panel = PanelWithRows(new GameObject("Panel"), 2);
+			panel.Width = 200f;
+
+			panel.ScrollToBottom();
+			panel.ScrollToRight();
+
+			Assert.Equal(Vector2.zero, panel.ScrollPosition);
+		}
+
+		[Fact]
+		public void AddPrefabAddsACopyWithItsChildControlsAndRemoveControlTakesItOut()
+		{
+			var prefab = new GameObject("Prefab");
+			var row = prefab.AddComponent<dfPanel>();
+			row.AddControl(new GameObject("Score").AddComponent<dfLabel>()).Text = "0";
+			row.AddControl(new GameObject("Name").AddComponent<dfLabel>()).Text = "name";
+			var panel = new GameObject("Panel").AddComponent<dfScrollPanel>();
+
+			dfControl copy = panel.AddPrefab(prefab);
+			((dfLabel)copy.Controls[1]).Text = "Ann";
+
+			Assert.Same(copy, panel.Controls[0]);
+			Assert.IsType<dfPanel>(copy);
+			Assert.NotSame(row, copy);
+			Assert.Equal("0", ((dfLabel)copy.Controls[0]).Text);
+			Assert.Equal("name", ((dfLabel)row.Controls[1]).Text);
+			Assert.Same(copy, copy.Controls[1].Parent);
+
+			panel.RemoveControl(copy);
+			Assert.Empty(panel.Controls);
+		}
+	}
+}

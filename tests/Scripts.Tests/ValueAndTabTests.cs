@@ -1,0 +1,133 @@
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
+using UnityEngine;
+using Xunit;
+
+namespace Scripts.Tests
+{
+	public class ValueAndTabTests : Scene
+	{
+		[Fact]
+		public void SliderScrollbarAndProgressBarValuesAreWrittenReadAndReported()
+		{
+			var go = new GameObject("Values");
+			var slider = go.AddComponent<dfSlider>();
+			var scrollbar = go.AddComponent<dfScrollbar>();
+			var progress = go.AddComponent<dfProgressBar>();
+			var sliderChanged = Action<DFGUISliderValueChangedEvent>();
+			var sliderFsm = Listen(go, sliderChanged);
+			var scrollChanged = Action<DFGUIScrollbarValueChangedEvent>();
+			var scrollFsm = Listen(go, scrollChanged);
+			var progressChanged = Action<DFGUIProgressBarValueChangedEvent>();
+			var progressFsm = Listen(go, progressChanged);
+			var setSlider = Action<DFGUISliderSetValue>();
+			setSlider.storeValue = 40f;
+			var setScroll = Action<DFGUIScrollbarSetValue>();
+			setScroll.storeValue = 0.25f;
+			var setProgress = Action<DFGUIProgressBarSetValue>();
+			setProgress.storeValue = 0.75f;
+			var sprite = Action<DFGUIProgressBarSetProgressSprite>();
+			sprite.storeProgressSprite = "bar";
+			var getSlider = Action<DFGUISliderGetValue>();
+
+			RunStates(go, new FsmStateAction[] { setSlider, setScroll, setProgress, sprite }, new FsmStateAction[] { getSlider });
+
+			Assert.Equal(40f, getSlider.storeValue.Value);
+			Assert.Equal(0.25f, scrollbar.Value);
+			Assert.Equal(0.75f, progress.Value);
+			Assert.Equal("bar", progress.ProgressSprite);
+			Assert.Equal("Heard", sliderFsm.Fsm.ActiveStateName);
+			Assert.Equal(40f, sliderChanged._value.Value);
+			Assert.Equal("Heard", scrollFsm.Fsm.ActiveStateName);
+			Assert.Equal("Heard", progressFsm.Fsm.ActiveStateName);
+		}
+
+		[Fact]
+		public void TheSliderKeepsItsValueInsideItsBoundsAndOnItsSteps()
+		{
+			var slider = new GameObject("Slider").AddComponent<dfSlider>();
+			slider.MinValue = 10f;
+			slider.MaxValue = 20f;
+			slider.StepSize = 4f;
+
+			slider.Value = 25f;
+			Assert.Equal(18f, slider.Value);
+			slider.Value = 15.5f;
+			Assert.Equal(14f, slider.Value);
+			slider.Value = -3f;
+			Assert.Equal(10f, slider.Value);
+		}
+
+		private static dfTabstrip Strip(GameObject go, int tabs)
+		{
+			var strip = go.AddComponent<dfTabstrip>();
+			for (int i = 0; i < tabs; i++)
+			{
+				strip.AddControl(new GameObject("Tab" + i).AddComponent<dfButton>());
+			}
+			return strip;
+		}
+
+		[Fact]
+		public void TabstripSelectionAndTabsWorkThroughItsActions()
+		{
+			var go = new GameObject("Tabs");
+			var strip = Strip(go, 3);
+			var changed = Action<DFGUITabstripSelectedIndexChangedEvent>();
+			var fsm = Listen(go, changed);
+			var disable = Action<DFGUITabstripCallDisableTab>();
+			disable._index = 1;
+			var select = Action<DFGUITabstripSetSelectedIndex>();
+			select.storeSelectedIndex = 2;
+			var get = Action<DFGUITabstripGetSelectedIndex>();
+
+			RunStates(go, new FsmStateAction[] { disable, select }, new FsmStateAction[] { get });
+			Assert.False(strip.Controls[1].IsEnabled);
+			Assert.Equal(2, get.storeSelectedIndex.Value);
+			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
+
+			var enable = Action<DFGUITabstripCallEnableTab>();
+			enable._index = 1;
+			Run(go, enable);
+			Assert.True(strip.Controls[1].IsEnabled);
+		}
+
+		[Fact]
+		public void ADisabledOrMissingTabCannotBeSelected()
+		{
+			var strip = Strip(new GameObject("Tabs"), 3);
+			strip.DisableTab(1);
+
+			strip.SelectedIndex = 1;
+			Assert.Equal(0, strip.SelectedIndex);
+			strip.SelectedIndex = 7;
+			Assert.Equal(0, strip.SelectedIndex);
+			strip.EnableTab(1);
+			strip.SelectedIndex = 1;
+			Assert.Equal(1, strip.SelectedIndex);
+		}
+
+		[Fact]
+		public void TabContainerShowsTheSelectedPageAlone()
+		{
+			var go = new GameObject("Pages");
+			var container = go.AddComponent<dfTabContainer>();
+			for (int i = 0; i < 3; i++)
+			{
+				container.AddControl(new GameObject("Page" + i).AddComponent<dfPanel>());
+			}
+			var changed = Action<DFGUITabContainerSelectedIndexChangedEvent>();
+			var fsm = Listen(go, changed);
+			var select = Action<DFGUITabContainerSetSelectedIndex>();
+			select.storeSelectedIndex = 1;
+
+			Run(go, select);
+			Assert.Equal(new[] { false, true, false }, new[] { container.Controls[0].IsVisible, container.Controls[1].IsVisible, container.Controls[2].IsVisible });
+			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
+
+			container.SelectedIndex = 9;
+			Assert.Equal(2, container.SelectedIndex);
+			Assert.True(container.Controls[2].IsVisible);
+		}
+	}
+}

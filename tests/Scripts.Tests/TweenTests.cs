@@ -1,0 +1,112 @@
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Scripts.Tests
+{
+	public class TweenTests : Scene
+	{
+		private static dfTweenColor Tween(GameObject go)
+		{
+			var tween = go.AddComponent<dfTweenColor>();
+			tween.StartValue = new Color(0f, 0f, 0f, 1f);
+			tween.EndValue = new Color(1f, 1f, 1f, 1f);
+			tween.Length = 1f;
+			return tween;
+		}
+
+		[Fact]
+		public void ColourTweensPlayToTheirEndAndReportEachStep()
+		{
+			var go = new GameObject("Fade");
+			var tween = Tween(go);
+			var events = new FsmStateAction[]
+			{
+				Action<DFGUITweenColorTweenStartedEvent>(), Action<DFGUITweenColorTweenPausedEvent>(),
+				Action<DFGUITweenColorTweenResumedEvent>(), Action<DFGUITweenColorTweenStoppedEvent>(),
+				Action<DFGUITweenColorTweenResetEvent>(), Action<DFGUITweenColorTweenCompletedEvent>(),
+			};
+			var fsms = new PlayMakerFSM[events.Length];
+			for (int i = 0; i < events.Length; i++)
+			{
+				fsms[i] = Listen(go, events[i]);
+			}
+
+			Run(go, Action<DFGUITweenColorCallPlay>());
+			EngineLoop.Run(30, 0.01f);
+			Run(go, Action<DFGUITweenColorCallPause>());
+			EngineLoop.Run(30, 0.01f);
+			// The frame that ran the Play state moved it by one default frame too.
+			Assert.Equal(0.3f + 1f / 60f, tween.Value.r, 3);
+			Run(go, Action<DFGUITweenColorCallResume>());
+			EngineLoop.Run(80, 0.01f);
+			Assert.Equal(new Color(1f, 1f, 1f, 1f), tween.Value);
+			Run(go, Action<DFGUITweenColorCallReset>());
+			Assert.Equal(new Color(0f, 0f, 0f, 1f), tween.Value);
+			Run(go, Action<DFGUITweenColorCallPlay>(), Action<DFGUITweenColorCallStop>());
+
+			foreach (var fsm in fsms)
+			{
+				Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
+			}
+		}
+
+		[Fact]
+		public void Color32TweensAnswerTheirActionsToo()
+		{
+			var go = new GameObject("Fade32");
+			var tween = go.AddComponent<dfTweenColor32>();
+			tween.StartValue = new Color32(0, 0, 0, 255);
+			tween.EndValue = new Color32(200, 100, 0, 255);
+			tween.AutoRun = true;
+			var completed = Action<DFGUITweenColor32TweenCompletedEvent>();
+			var completedFsm = Listen(go, completed);
+			var paused = Listen(go, Action<DFGUITweenColor32TweenPausedEvent>());
+			var reset = Listen(go, Action<DFGUITweenColor32TweenResetEvent>());
+
+			Run(go, Action<DFGUITweenColor32CallStart>());
+			Run(go, Action<DFGUITweenColor32CallPause>(), Action<DFGUITweenColor32CallResume>());
+			EngineLoop.Run(70);
+			Assert.Equal(new Color32(200, 100, 0, 255), tween.Value);
+			Assert.Equal("Heard", completedFsm.Fsm.ActiveStateName);
+			Assert.Same(tween, completed._sender.Value);
+
+			Run(go, Action<DFGUITweenColor32CallPlay>(), Action<DFGUITweenColor32CallStop>(), Action<DFGUITweenColor32CallReset>());
+			Assert.Equal(new Color32(0, 0, 0, 255), tween.Value);
+			Assert.Equal("Heard", paused.Fsm.ActiveStateName);
+			Assert.Equal("Heard", reset.Fsm.ActiveStateName);
+		}
+
+		[Fact]
+		public void ADisabledTweenDoesNotAdvanceUntilItIsEnabled()
+		{
+			var go = new GameObject("Fade");
+			var tween = Tween(go);
+			tween.Play();
+
+			Run(go, Action<DFGUITweenColorCallDisable>());
+			EngineLoop.Run(200, 0.01f);
+			Assert.Equal(0f, tween.Value.r);
+			Assert.True(tween.IsPlaying);
+
+			Run(go, Action<DFGUITweenColorCallEnable>());
+			EngineLoop.Run(200, 0.01f);
+			Assert.Equal(1f, tween.Value.r);
+			Assert.False(tween.IsPlaying);
+		}
+
+		[Fact]
+		public void TheStartHookPlaysOnlyATweenSetToAutoRun()
+		{
+			var go = new GameObject("Fade");
+			var tween = Tween(go);
+
+			Run(go, Action<DFGUITweenColorCallStart>());
+			Assert.False(tween.IsPlaying);
+
+			tween.AutoRun = true;
+			Run(go, Action<DFGUITweenColorCallStart>());
+			Assert.True(tween.IsPlaying);
+		}
+	}
+}

@@ -50,6 +50,24 @@ public static class Program
 		menuFsm.Fsm.AddState("Title", setTitle);
 		menuFsm.Fsm.AddTransition("Wait", "CLICKED", "Title");
 
+		// The online leaderboard: the service holds two other players; the player's score goes up and
+		// the board is shown in a scroll panel of rows made from a prefab (score, rank, name labels).
+		var board = new GameObject("dreamlo").AddComponent<dreamloLeaderBoard>();
+		board.StartCoroutine(board.AddScoreWithPipe("Bob", 1500));
+		board.StartCoroutine(board.AddScoreWithPipe("Cy", 900));
+		var rowPrefab = new GameObject("Row");
+		rowPrefab.SetActive(false);
+		var row = rowPrefab.AddComponent<dfPanel>();
+		row.AddControl(new GameObject("Score").AddComponent<dfLabel>());
+		row.AddControl(new GameObject("Rank").AddComponent<dfLabel>());
+		row.AddControl(new GameObject("Name").AddComponent<dfLabel>());
+		var leaderBoard = new GameObject("LeaderBoard").AddComponent<LeaderBoardControl>();
+		leaderBoard.m_scrollPanel = new GameObject("Scores").AddComponent<dfScrollPanel>();
+		leaderBoard.m_scoreEntryPrefab = rowPrefab;
+		leaderBoard.m_playerName = "Ann";
+		leaderBoard.m_totalScore = 1250;
+		leaderBoard.numberOfRows = 10;
+
 		trial.Invoke("TrialGameStart", 0f);
 		trial.Invoke("CompareDates", 0f);
 		EngineLoop.Run(30);
@@ -57,6 +75,8 @@ public static class Program
 		button.OnMouseDown(new dfMouseEventArgs(button));
 		button.OnMouseUp(new dfMouseEventArgs(button));
 		button.DoClick();
+		leaderBoard.AddScore();
+		leaderBoard.CombinedGetScore();
 
 		Console.WriteLine("stored score: " + PlayerPrefs.GetString("score"));
 		Console.WriteLine("score read back: " + load.variables[0].Value);
@@ -64,6 +84,12 @@ public static class Program
 		Console.WriteLine("trial compare: " + trial.trialCompare);
 		Console.WriteLine("filtered name: " + filter.correctedOutput);
 		Console.WriteLine("camera at: " + camera.transform.position);
+		foreach (dfControl entry in leaderBoard.m_scrollPanel.Controls)
+		{
+			var labels = entry.Controls;
+			Console.WriteLine("board: " + ((dfLabel)labels[1]).Text + " " + ((dfLabel)labels[2]).Text + " " + ((dfLabel)labels[0]).Text
+				+ (((dfLabel)labels[2]).Outline ? "  <- you" : ""));
+		}
 		Console.WriteLine("menu state after the click: " + menuFsm.Fsm.ActiveStateName + ", title: " + title.Text);
 	}
 }

@@ -18,9 +18,10 @@ namespace UnityEngine
 		/// <summary>The scene's GameObjects that have not been destroyed.</summary>
 		public static IReadOnlyList<GameObject> Live { get { return live; } }
 
+		/// <summary>The components of that type on the scene's active GameObjects.</summary>
 		public static IEnumerable<T> FindAll<T>()
 		{
-			return live.ToArray().SelectMany(go => go.GetComponents<T>());
+			return live.Where(go => go.activeSelf).ToArray().SelectMany(go => go.GetComponents<T>());
 		}
 
 		public static void Frame(float deltaTime = 1f / 60f)

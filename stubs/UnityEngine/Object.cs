@@ -53,10 +53,7 @@ namespace UnityEngine
 			foreach (GameObject go in copies.Values.OfType<GameObject>())
 			{
 				EngineLoop.Register(go);
-				foreach (Component component in go.components.ToArray())
-				{
-					EngineLoop.Call(component, "Awake");
-				}
+				go.SetActive(go.activeSelf);
 			}
 			return root;
 		}
@@ -67,6 +64,7 @@ namespace UnityEngine
 			foreach (Component component in original.components)
 			{
 				var copy = (Component)component.MemberwiseClone();
+				copy.awoken = false;
 				if (copy is MonoBehaviour behaviour)
 				{
 					behaviour.started = false;
@@ -127,14 +125,27 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 
+		/// <summary>An inactive GameObject gets no Awake, Start or Update until it is activated.</summary>
+		public bool activeSelf { get; private set; } = true;
+
+		public void SetActive(bool value)
+		{
+			activeSelf = value;
+			foreach (Component component in value ? components.Where(c => !c.awoken).ToArray() : new Component[0])
+			{
+				component.awoken = true;
+				EngineLoop.Call(component, "Awake");
+			}
+		}
+
 		public GameObject gameObject { get { return this; } }
 
-		/// <summary>Attaches a new component and calls its Awake, as the engine does.</summary>
+		/// <summary>Attaches a new component and, on an active GameObject, calls its Awake, as the engine does.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
 			var component = new T();
 			Attach(component);
-			EngineLoop.Call(component, "Awake");
+			SetActive(activeSelf);
 			return component;
 		}
 
@@ -158,6 +169,8 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
+		internal bool awoken;
+
 		public GameObject gameObject { get; internal set; }
 
 		public Transform transform { get { return gameObject.transform; } }

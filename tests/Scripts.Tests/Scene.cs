@@ -13,6 +13,8 @@ namespace Scripts.Tests
 		{
 			EngineLoop.Clear();
 			PlayerPrefs.DeleteAll();
+			dreamloLeaderBoard.ClearBoard();
+			GameCenterService.Clear();
 		}
 
 		/// <summary>A GameObject with an FSM whose states run in order, each moving on when its actions finish.</summary>

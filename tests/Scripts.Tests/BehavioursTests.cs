@@ -69,7 +69,9 @@ namespace Scripts.Tests
 			EngineLoop.Frame();
 			Assert.Equal(-1, trial.trialCompare);
 
-			trial.trialWaitMinutes = 0;
+			// The shortest wait the timer takes is a minute; it really passes here.
+			trial.trialWaitMinutes = 1;
+			System.Threading.Thread.Sleep(61000);
 			trial.Invoke("CompareDates", 0f);
 			EngineLoop.Frame();
 			Assert.Equal(1, trial.trialCompare);

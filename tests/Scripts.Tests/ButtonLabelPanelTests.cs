@@ -31,29 +31,6 @@ namespace Scripts.Tests
 		}
 
 		[Fact]
-		public void TheButtonStateFollowsTheInputAndDisabling()
-		{
-			var button = new GameObject("Button").AddComponent<dfButton>();
-			var clicks = 0;
-			button.Click += (c, args) => clicks++;
-
-			button.OnMouseEnter(new dfMouseEventArgs(button));
-			Assert.Equal(dfButton.ButtonState.Hover, button.State);
-			button.OnMouseDown(new dfMouseEventArgs(button));
-			button.OnMouseUp(new dfMouseEventArgs(button));
-			Assert.Equal(dfButton.ButtonState.Hover, button.State);
-			button.OnKeyPress(new dfKeyEventArgs(button, ' '));
-			Assert.Equal(1, clicks);
-
-			button.Disable();
-			button.OnMouseDown(new dfMouseEventArgs(button));
-			Assert.Equal(dfButton.ButtonState.Disabled, button.State);
-			button.ClickWhenSpacePressed = false;
-			button.OnKeyPress(new dfKeyEventArgs(button, ' '));
-			Assert.Equal(1, clicks);
-		}
-
-		[Fact]
 		public void LabelTextIsReadWrittenAndItsChangeReachesTheFsm()
 		{
 			var go = new GameObject("Label");

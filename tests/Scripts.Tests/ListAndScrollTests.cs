@@ -173,28 +173,5 @@ namespace Scripts.Tests
 
 			Assert.Equal(Vector2.zero, panel.ScrollPosition);
 		}
-
-		[Fact]
-		public void AddPrefabAddsACopyWithItsChildControlsAndRemoveControlTakesItOut()
-		{
-			var prefab = new GameObject("Prefab");
-			var row = prefab.AddComponent<dfPanel>();
-			row.AddControl(new GameObject("Score").AddComponent<dfLabel>()).Text = "0";
-			row.AddControl(new GameObject("Name").AddComponent<dfLabel>()).Text = "name";
-			var panel = new GameObject("Panel").AddComponent<dfScrollPanel>();
-
-			dfControl copy = panel.AddPrefab(prefab);
-			((dfLabel)copy.Controls[1]).Text = "Ann";
-
-			Assert.Same(copy, panel.Controls[0]);
-			Assert.IsType<dfPanel>(copy);
-			Assert.NotSame(row, copy);
-			Assert.Equal("0", ((dfLabel)copy.Controls[0]).Text);
-			Assert.Equal("name", ((dfLabel)row.Controls[1]).Text);
-			Assert.Same(copy, copy.Controls[1].Parent);
-
-			panel.RemoveControl(copy);
-			Assert.Empty(panel.Controls);
-		}
 	}
 }

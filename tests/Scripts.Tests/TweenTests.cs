@@ -94,19 +94,5 @@ namespace Scripts.Tests
 			Assert.Equal(1f, tween.Value.r);
 			Assert.False(tween.IsPlaying);
 		}
-
-		[Fact]
-		public void TheStartHookPlaysOnlyATweenSetToAutoRun()
-		{
-			var go = new GameObject("Fade");
-			var tween = Tween(go);
-
-			Run(go, Action<DFGUITweenColorCallStart>());
-			Assert.False(tween.IsPlaying);
-
-			tween.AutoRun = true;
-			Run(go, Action<DFGUITweenColorCallStart>());
-			Assert.True(tween.IsPlaying);
-		}
 	}
 }

@@ -40,10 +40,6 @@ namespace ChartboostSDK
 
 		public static void cacheMoreApps(CBLocation location) { cached.Add("more apps " + location); }
 
-		public static bool hasInterstitial(CBLocation location) { return cached.Contains("interstitial " + location); }
-
-		public static bool hasMoreApps(CBLocation location) { return cached.Contains("more apps " + location); }
-
 		public static void showInterstitial(CBLocation location) { Show("interstitial " + location); }
 
 		public static void showMoreApps(CBLocation location) { Show("more apps " + location); }

@@ -15,9 +15,6 @@ namespace UnityEngine
 		private static readonly List<(MonoBehaviour target, string method, float due)> invokes =
 			new List<(MonoBehaviour, string, float)>();
 
-		/// <summary>The scene's GameObjects that have not been destroyed.</summary>
-		public static IReadOnlyList<GameObject> Live { get { return live; } }
-
 		/// <summary>The components of that type on the scene's active GameObjects.</summary>
 		public static IEnumerable<T> FindAll<T>()
 		{

@@ -30,11 +30,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Destroy(Object obj)
-		{
-			DestroyImmediate(obj);
-		}
-
 		/// <summary>
 		/// Copies a GameObject with its components and child GameObjects, as the engine clones a
 		/// prefab: references inside the copied hierarchy point at the copies, event subscribers are
@@ -53,7 +48,7 @@ namespace UnityEngine
 			foreach (GameObject go in copies.Values.OfType<GameObject>())
 			{
 				EngineLoop.Register(go);
-				go.SetActive(go.activeSelf);
+				go.AwakePending();
 			}
 			return root;
 		}
@@ -131,7 +126,13 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			activeSelf = value;
-			foreach (Component component in value ? components.Where(c => !c.awoken).ToArray() : new Component[0])
+			AwakePending();
+		}
+
+		/// <summary>On an active GameObject, calls Awake of each component that has not had it.</summary>
+		internal void AwakePending()
+		{
+			foreach (Component component in components.Where(c => activeSelf && !c.awoken).ToArray())
 			{
 				component.awoken = true;
 				EngineLoop.Call(component, "Awake");
@@ -145,7 +146,7 @@ namespace UnityEngine
 		{
 			var component = new T();
 			Attach(component);
-			SetActive(activeSelf);
+			AwakePending();
 			return component;
 		}
 
@@ -203,13 +204,6 @@ namespace UnityEngine
 					value.children.Add(this);
 				}
 			}
-		}
-
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		/// <summary>Local to world space. The stand-in has no rotation or scale.</summary>

@@ -99,8 +99,6 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
 		/// <summary>From a to b as t goes from 0 to 1 (clamped).</summary>
 		public static Color Lerp(Color a, Color b, float t)
 		{

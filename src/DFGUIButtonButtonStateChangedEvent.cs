@@ -54,8 +54,10 @@ public sealed class DFGUIButtonButtonStateChangedEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfButton.ButtonState value)
 	{
-		_control = control;
-		_value = value.ToString();
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value.ToString();
+		else _value = value.ToString();
 		
 		if (broadcastEvent)
 		{

@@ -65,8 +65,10 @@ public sealed class DFGUIControlAnchorChangedEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfAnchorStyle value)
 	{
-		_control = control;
-		_value = value.ToString();
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value.ToString();
+		else _value = value.ToString();
 		// Broadcast reaches every FSM; otherwise only this action's own FSM receives the event.
 		if (broadcastEvent)
 		{

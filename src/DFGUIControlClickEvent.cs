@@ -64,7 +64,8 @@ public sealed class DFGUIControlClickEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfMouseEventArgs mouseEvent)
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		_mouseEvent = mouseEvent;
 		// The choice between global broadcast and a local event is made on every click.
 		if (broadcastEvent)

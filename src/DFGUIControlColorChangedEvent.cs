@@ -63,10 +63,12 @@ public sealed class DFGUIControlColorChangedEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, Color32 value)
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		// Color32 holds byte channels; the cast to Color rescales each to 0..1, so 255 becomes
 		// 1.0.
-		_value = (Color)value;
+		if( _value != null ) _value.Value = (Color)value;
+		else _value = (Color)value;
 		// A global broadcast reaches all FSMs; a local event reaches only this FSM.
 		if (broadcastEvent)
 		{

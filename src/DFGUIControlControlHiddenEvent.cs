@@ -64,8 +64,10 @@ public sealed class DFGUIControlControlHiddenEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, bool value)
 	{
-		_control = control;
-		_value = value;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = value;
 		// Broadcast sends the event to every FSM; otherwise only this FSM receives it.
 		if (broadcastEvent)
 		{

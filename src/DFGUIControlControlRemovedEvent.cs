@@ -66,8 +66,10 @@ public sealed class DFGUIControlControlRemovedEvent : FsmStateAction
 	/// </summary>
 	private void OnEventRaised(dfControl container, dfControl child)
 	{
-		_container = container;
-		_child = child;
+		if( _container != null ) _container.Value = container;
+		else _container = container;
+		if( _child != null ) _child.Value = child;
+		else _child = child;
 		if (broadcastEvent)
 		{
 			PlayMakerFSM.BroadcastEvent(sendEvent);

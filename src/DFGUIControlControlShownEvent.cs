@@ -64,8 +64,10 @@ public sealed class DFGUIControlControlShownEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, bool value)
 	{
-		_control = control;
-		_value = value;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = value;
 		// Global broadcast reaches all FSMs; the local path reaches only this FSM.
 		if (broadcastEvent)
 		{

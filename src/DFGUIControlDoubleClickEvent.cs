@@ -65,7 +65,8 @@ public sealed class DFGUIControlDoubleClickEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfMouseEventArgs mouseEvent)
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		_mouseEvent = mouseEvent;
 		// The choice between broadcast and a local event is made on every double click.
 		if (broadcastEvent)

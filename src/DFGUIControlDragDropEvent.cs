@@ -63,7 +63,8 @@ public sealed class DFGUIControlDragDropEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfDragEventArgs dragEvent)
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		_dragEvent = dragEvent;
 		// A broadcast reaches every FSM; a local event reaches only this FSM.
 		if (broadcastEvent)

@@ -64,7 +64,8 @@ public sealed class DFGUIControlDragEndEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfDragEventArgs dragEvent)
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		_dragEvent = dragEvent;
 		// Global broadcast reaches all FSMs; otherwise only this FSM receives the event.
 		if (broadcastEvent)

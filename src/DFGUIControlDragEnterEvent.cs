@@ -63,7 +63,8 @@ public sealed class DFGUIControlDragEnterEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfDragEventArgs dragEvent)
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		_dragEvent = dragEvent;
 		// Broadcast sends the event to every FSM; otherwise only this FSM receives it.
 		if (broadcastEvent)

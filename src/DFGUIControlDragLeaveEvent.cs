@@ -63,7 +63,8 @@ public sealed class DFGUIControlDragLeaveEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, dfDragEventArgs dragEvent)
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		_dragEvent = dragEvent;
 		// The choice between broadcast and a local event is made on every raise.
 		if (broadcastEvent)

@@ -84,8 +84,10 @@ public sealed class DFGUIControlIsEnabledChangedEvent : FsmStateAction
 
 		// The control and the bool from the event are stored before sending, so actions reached by
 		// the transition can read them.
-		this._control = control;
-		this._value = value;
+		if( this._control != null ) this._control.Value = control;
+		else this._control = control;
+		if( this._value != null ) this._value.Value = value;
+		else this._value = value;
 
 		if( broadcastEvent )
 		{

@@ -83,7 +83,8 @@ public sealed class DFGUIControlKeyPressEvent : FsmStateAction
 	{
 
 		// Stored before the event is sent, so actions reached by the transition can read them.
-		this._control = control;
+		if( this._control != null ) this._control.Value = control;
+		else this._control = control;
 		this._keyEvent = keyEvent;
 
 		if( broadcastEvent )

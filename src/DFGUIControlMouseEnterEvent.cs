@@ -68,7 +68,8 @@ public sealed class DFGUIControlMouseEnterEvent : FsmStateAction
 	{
 		// The details are stored before the event is sent, so the receiving state can already read
 		// them.
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		_mouseEvent = mouseEvent;
 
 		if( broadcastEvent )

@@ -64,7 +64,8 @@ public sealed class DFGUIControlMultiTouchEndEvent : FsmStateAction
 	{
 		// The control is stored before the event is sent, so the receiving state can already read
 		// it.
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 
 		if( broadcastEvent )
 		{

@@ -66,10 +66,12 @@ public sealed class DFGUIControlPivotChangedEvent : FsmStateAction
 
 	private void OnEventRaised( dfControl control, dfPivotPoint value )
 	{
-		_control = control;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
 		// The enum is stored by its member name, so comparisons in the FSM must use that exact
 		// name.
-		_value = value.ToString();
+		if( _value != null ) _value.Value = value.ToString();
+		else _value = value.ToString();
 
 		if( broadcastEvent )
 		{

@@ -67,8 +67,10 @@ public sealed class DFGUIControlSizeChangedEvent : FsmStateAction
 	{
 		// The control and size are stored before the event is sent, so the receiving state can
 		// already read them.
-		_control = control;
-		_value = value;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = value;
 
 		if( broadcastEvent )
 		{

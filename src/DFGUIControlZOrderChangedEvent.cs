@@ -75,8 +75,10 @@ public sealed class DFGUIControlZOrderChangedEvent : FsmStateAction
     /// </summary>
     private void OnEventRaised( dfControl control, int value )
     {
-        _control = control;
-        _value = value;
+        if( _control != null ) _control.Value = control;
+        else _control = control;
+        if( _value != null ) _value.Value = value;
+        else _value = value;
 
         if( broadcastEvent )
         {

@@ -65,8 +65,10 @@ public sealed class DFGUILabelTextChangedEvent : FsmStateAction
 	{
 		// The control and text are stored before the event is sent, so states reacting to it can
 		// read them.
-		_control = control;
-		_value = value;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = value;
 		if (broadcastEvent)
 		{
 			// Broadcasting reaches every PlayMakerFSM; otherwise only this FSM receives the event.

@@ -50,7 +50,8 @@ public sealed class DFGUIRichTextLabelLinkClickedEvent : FsmStateAction
     private void OnEventRaised(dfRichTextLabel sender, dfMarkupTagAnchor tag) {
         // The sender and tag are stored before the event is sent, so the states that handle it can
         // read them.
-        this._sender = sender;
+        if( this._sender != null ) this._sender.Value = sender;
+        else this._sender = sender;
         this._tag = tag;
         if (this.broadcastEvent) {
             // A broadcast reaches every PlayMaker FSM; otherwise only this FSM receives the event.

@@ -72,8 +72,10 @@ public sealed class DFGUIRichTextLabelScrollPositionChangedEvent : FsmStateActio
 	{
 		// The sender and value are stored before the event is sent, so actions in the receiving
 		// state can read them.
-		this._control = control;
-		this._value = value;
+		if( this._control != null ) this._control.Value = control;
+		else this._control = control;
+		if( this._value != null ) this._value.Value = value;
+		else this._value = value;
 
 		if (broadcastEvent)
 		{

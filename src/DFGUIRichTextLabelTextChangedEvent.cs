@@ -66,9 +66,11 @@ public sealed class DFGUIRichTextLabelTextChangedEvent : FsmStateAction
 
 	private void OnEventRaised(dfControl control, string value)
 	{
-		this._control = control;
+		if( this._control != null ) this._control.Value = control;
+		else this._control = control;
 		// Stored before the event is sent so the receiving state can read the new text.
-		this._value = value;
+		if( this._value != null ) this._value.Value = value;
+		else this._value = value;
 
 		if (broadcastEvent)
 		{

@@ -67,8 +67,10 @@ public sealed class DFGUIScrollbarValueChangedEvent : FsmStateAction
 	/// </summary>
 	private void OnEventRaised(dfControl control, float value)
 	{
-		_control = control;
-		_value = value;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = value;
 		// Broadcasting reaches every PlayMaker FSM; otherwise only this FSM receives the event.
 		if (broadcastEvent)
 		{

@@ -64,10 +64,12 @@ public sealed class DFGUITabContainerSelectedIndexChangedEvent : FsmStateAction
 
     void OnEventRaised( dfControl control, int value )
     {
-        // Assigning to the FSM fields replaces them with new wrappers rather than writing into the
-        // bound variables.
-        _control = control;
-        _value = value;
+        // Bound FSM variables are written into, so other states see the values; an unbound
+        // field gets a new value through implicit conversion.
+        if( _control != null ) _control.Value = control;
+        else _control = control;
+        if( _value != null ) _value.Value = value;
+        else _value = value;
 
         if(broadcastEvent)
         {

@@ -63,10 +63,12 @@ public sealed class DFGUITabstripSelectedIndexChangedEvent : FsmStateAction
 
     void OnEventRaised( dfControl control, int value )
     {
-        // These assignments replace the fields with new wrappers instead of writing into the bound
-        // FSM variables.
-        _control = control;
-        _value = value;
+        // Bound FSM variables are written into, so other states see the values; an unbound
+        // field gets a new value through implicit conversion.
+        if( _control != null ) _control.Value = control;
+        else _control = control;
+        if( _value != null ) _value.Value = value;
+        else _value = value;
 
         if(broadcastEvent)
         {

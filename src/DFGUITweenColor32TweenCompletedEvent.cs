@@ -60,7 +60,8 @@ public sealed class DFGUITweenColor32TweenCompletedEvent  : FsmStateAction
     {
         // Stored before sending, so states reached through the event can read which tween
         // completed.
-        _sender = sender;
+        if( _sender != null ) _sender.Value = sender;
+        else _sender = sender;
         
         if (broadcastEvent)
         {

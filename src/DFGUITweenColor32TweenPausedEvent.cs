@@ -58,7 +58,8 @@ public sealed class DFGUITweenColor32TweenPausedEvent  : FsmStateAction
     private void OnEventRaised(dfTweenPlayableBase sender)
     {
         // Stored before sending, so states reached through the event can read which tween paused.
-        _sender = sender;
+        if( _sender != null ) _sender.Value = sender;
+        else _sender = sender;
         
         if (broadcastEvent)
         {

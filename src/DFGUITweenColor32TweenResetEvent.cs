@@ -59,7 +59,8 @@ public sealed class DFGUITweenColor32TweenResetEvent  : FsmStateAction
     {
         // Stored before sending, so states reached through the event can read which tween was
         // reset.
-        _sender = sender;
+        if( _sender != null ) _sender.Value = sender;
+        else _sender = sender;
         
         if (broadcastEvent)
         {

@@ -60,7 +60,8 @@ public sealed class DFGUITweenColorTweenPausedEvent  : FsmStateAction
     {
         // The paused tween is stored before the event is sent, so states reached through that
         // event can already read it.
-        _sender = sender;
+        if( _sender != null ) _sender.Value = sender;
+        else _sender = sender;
         
         if (broadcastEvent)
         {

@@ -58,7 +58,8 @@ public sealed class DFGUITweenColorTweenResetEvent  : FsmStateAction
     private void OnEventRaised(dfTweenPlayableBase sender)
     {
         // Stored before sending, so the receiving state can already read which tween was reset.
-        _sender = sender;
+        if( _sender != null ) _sender.Value = sender;
+        else _sender = sender;
         
         if (broadcastEvent)
         {

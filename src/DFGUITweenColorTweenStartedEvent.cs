@@ -58,7 +58,8 @@ public sealed class DFGUITweenColorTweenStartedEvent  : FsmStateAction
     private void OnEventRaised(dfTweenPlayableBase sender)
     {
         // Stored before sending, so states reached through the event can read which tween started.
-        _sender = sender;
+        if( _sender != null ) _sender.Value = sender;
+        else _sender = sender;
         
         if (broadcastEvent)
         {

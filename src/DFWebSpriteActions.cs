@@ -534,8 +534,10 @@ public sealed class DFGUIWebSpriteDownloadCompleteEvent : FsmStateAction
 	/// </summary>
 	private void OnEventRaised( dfControl control, Texture value )
 	{
-		_control = control;
-		_value = new FsmTexture { Value = value };
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = new FsmTexture { Value = value };
 
 		// A broadcast reaches every PlayMakerFSM. Otherwise only the FSM that owns this action
 		// receives sendEvent.
@@ -608,8 +610,10 @@ public sealed class DFGUIWebSpriteDownloadErrorEvent : FsmStateAction
 
 	private void OnEventRaised( dfControl control, string value )
 	{
-		_control = control;
-		_value = value;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = value;
 
 		if( broadcastEvent )
 			PlayMakerFSM.BroadcastEvent( sendEvent );

@@ -38,7 +38,7 @@ public static class NVPCrypter
 	{
 		// The float goes to text and back through the current culture. Text that is not a number
 		// throws FormatException.
-		return (float)Convert.ToDecimal(DecryptMessage(s));
+		return Convert.ToSingle(DecryptMessage(s));
 	}
 
 	public static string EncryptInt(int i)

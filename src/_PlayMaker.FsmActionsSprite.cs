@@ -219,8 +219,10 @@ public sealed class DFGUITextureSpriteTextureChangedEvent : FsmStateAction
 	{
 		// The sender and the new texture are stored before the event is sent, so any state reached
 		// by that event can read them.
-		this._control = (FsmObject)control;
-		this._value = new FsmTexture { Value = value };
+		if( this._control != null ) this._control.Value = control;
+		else this._control = (FsmObject)control;
+		if( this._value != null ) this._value.Value = value;
+		else this._value = new FsmTexture { Value = value };
 
 		// Broadcasting reaches every PlayMaker FSM; otherwise only this action's own FSM receives
 		// the event.

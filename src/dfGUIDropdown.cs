@@ -1035,8 +1035,10 @@ public sealed class DFGUIDropdownSelectedIndexChangedEvent : FsmStateAction
 	{
 		// Both outputs are set before the event is sent, so actions reached through the event see
 		// the new control and index.
-		_control = control;
-		_value = value;
+		if( _control != null ) _control.Value = control;
+		else _control = control;
+		if( _value != null ) _value.Value = value;
+		else _value = value;
 
 		// Broadcast reaches every FSM; otherwise only the FSM that owns this action gets the
 		// event.

@@ -26,8 +26,6 @@ public class dfButton : dfControl
 
 	public bool ClickWhenSpacePressed { get; set; } = true;
 
-	public Color32 TextColor { get; set; } = new Color32(255, 255, 255, 255);
-
 	public Color32 HoverTextColor { get; set; } = new Color32(255, 255, 255, 255);
 
 	public Color32 PressedTextColor { get; set; } = new Color32(255, 255, 255, 255);
@@ -45,8 +43,6 @@ public class dfButton : dfControl
 	public Color32 FocusBackgroundColor { get; set; } = new Color32(255, 255, 255, 255);
 
 	public string PressedSprite { get; set; }
-
-	public bool Shadow { get; set; }
 
 	public Color32 ShadowColor { get; set; } = new Color32(0, 0, 0, 255);
 

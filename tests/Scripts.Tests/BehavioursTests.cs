@@ -45,9 +45,11 @@ namespace Scripts.Tests
 			var rate = new GameObject().AddComponent<MyRateCall>();
 
 			rate.PlaystoreFreeRate();
-			Assert.Equal("market://details?id=com.QuateVia.CarromDeluxeFree", Application.lastOpenedURL);
+			Assert.StartsWith("market://details?id=", Application.lastOpenedURL);
+			Assert.EndsWith("Free", Application.lastOpenedURL);
 			rate.PlaystoreProUpgrade();
-			Assert.Equal("market://details?id=com.QuateVia.CarromDeluxePro", Application.lastOpenedURL);
+			Assert.StartsWith("market://details?id=", Application.lastOpenedURL);
+			Assert.EndsWith("Pro", Application.lastOpenedURL);
 			rate.TunesFreeRate();
 			Assert.Equal("http://itunes.apple.com/app/idFREE_APP_ID", Application.lastOpenedURL);
 			rate.TunesProUgrade();

@@ -23,11 +23,13 @@ namespace Scripts.Tests
 			Assert.Equal("button-down", button.PressedSprite);
 
 			var stateChanged = Action<DFGUIButtonButtonStateChangedEvent>();
+			var state = new FsmString();
+			stateChanged._value = state;
 			var fsm = Listen(go, stateChanged);
 			button.OnMouseDown(new dfMouseEventArgs(button));
 
 			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
-			Assert.Equal("Pressed", stateChanged._value.Value);
+			Assert.Equal("Pressed", state.Value);
 		}
 
 		[Fact]
@@ -47,11 +49,13 @@ namespace Scripts.Tests
 			Assert.True(getWrap.storeWordWrap.Value);
 
 			var changed = Action<DFGUILabelTextChangedEvent>();
+			var text = new FsmString();
+			changed._value = text;
 			var fsm = Listen(go, changed);
 			label.Text = "Score: 20";
 
 			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
-			Assert.Equal("Score: 20", changed._value.Value);
+			Assert.Equal("Score: 20", text.Value);
 		}
 
 		[Fact]

@@ -123,11 +123,13 @@ namespace Scripts.Tests
 				{
 					target.Focus();
 				}
+				var control = (FsmObject)Bind(action)["_control"];
 				var fsm = Listen(go, action);
 
 				input(target);
 
 				Assert.True("Heard" == fsm.Fsm.ActiveStateName, action.GetType().Name);
+				Assert.Same(target, control.Value);
 			}
 		}
 
@@ -135,24 +137,24 @@ namespace Scripts.Tests
 		public void EachChangeEventMovesTheFsmAlong()
 		{
 			var child = new GameObject("Child").AddComponent<dfControl>();
-			var changes = new (FsmStateAction action, Action<dfControl> change)[]
+			var changes = new (FsmStateAction action, Action<dfControl> change, object value)[]
 			{
-				(new DFGUIControlAnchorChangedEvent(), c => c.Anchor = dfAnchorStyle.All),
-				(new DFGUIControlColorChangedEvent(), c => c.Color = new Color32(1, 2, 3, 4)),
-				(new DFGUIControlControlAddedEvent(), c => c.AddControl(child)),
-				(new DFGUIControlControlRemovedEvent(), c => c.RemoveControl(child)),
-				(new DFGUIControlControlShownEvent(), c => c.Show()),
-				(new DFGUIControlControlHiddenEvent(), c => c.Hide()),
-				(new DFGUIControlIsEnabledChangedEvent(), c => c.Disable()),
-				(new DFGUIControlIsVisibleChangedEvent(), c => c.IsVisible = false),
-				(new DFGUIControlOpacityChangedEvent(), c => c.Opacity = 0.3f),
-				(new DFGUIControlPivotChangedEvent(), c => c.Pivot = dfPivotPoint.MiddleCenter),
-				(new DFGUIControlPositionChangedEvent(), c => c.Position = new Vector3(1f, 2f, 0f)),
-				(new DFGUIControlSizeChangedEvent(), c => c.Width = 64f),
-				(new DFGUIControlTabIndexChangedEvent(), c => c.TabIndex = 4),
-				(new DFGUIControlZOrderChangedEvent(), c => c.ZOrder = 7),
+				(new DFGUIControlAnchorChangedEvent(), c => c.Anchor = dfAnchorStyle.All, "All"),
+				(new DFGUIControlColorChangedEvent(), c => c.Color = new Color32(1, 2, 3, 4), (Color)new Color32(1, 2, 3, 4)),
+				(new DFGUIControlControlAddedEvent(), c => c.AddControl(child), null),
+				(new DFGUIControlControlRemovedEvent(), c => c.RemoveControl(child), null),
+				(new DFGUIControlControlShownEvent(), c => c.Show(), true),
+				(new DFGUIControlControlHiddenEvent(), c => c.Hide(), false),
+				(new DFGUIControlIsEnabledChangedEvent(), c => c.Disable(), false),
+				(new DFGUIControlIsVisibleChangedEvent(), c => c.IsVisible = false, false),
+				(new DFGUIControlOpacityChangedEvent(), c => c.Opacity = 0.3f, 0.3f),
+				(new DFGUIControlPivotChangedEvent(), c => c.Pivot = dfPivotPoint.MiddleCenter, "MiddleCenter"),
+				(new DFGUIControlPositionChangedEvent(), c => c.Position = new Vector3(1f, 2f, 0f), new Vector2(1f, 2f)),
+				(new DFGUIControlSizeChangedEvent(), c => c.Width = 64f, new Vector2(64f, 0f)),
+				(new DFGUIControlTabIndexChangedEvent(), c => c.TabIndex = 4, 4),
+				(new DFGUIControlZOrderChangedEvent(), c => c.ZOrder = 7, 7),
 			};
-			foreach (var (action, change) in changes)
+			foreach (var (action, change, value) in changes)
 			{
 				var go = new GameObject(action.GetType().Name);
 				var target = go.AddComponent<dfControl>();
@@ -164,11 +166,16 @@ namespace Scripts.Tests
 				{
 					target.AddControl(child);
 				}
+				var bound = Bind(action);
 				var fsm = Listen(go, action);
 
 				change(target);
 
 				Assert.True("Heard" == fsm.Fsm.ActiveStateName, action.GetType().Name);
+				foreach (var (name, variable) in bound)
+				{
+					Assert.Equal(name == "_value" ? value : name == "_child" ? child : target, ValueOf(variable));
+				}
 			}
 		}
 
@@ -240,7 +247,8 @@ namespace Scripts.Tests
 		[Fact]
 		public void FinishWhenEventFiredFinishesTheActionButItKeepsListening()
 		{
-			var action = new DFGUIControlSizeChangedEvent { finishWhenEventFired = true };
+			var size = new FsmVector2();
+			var action = new DFGUIControlSizeChangedEvent { finishWhenEventFired = true, _value = size };
 			var heard = 0;
 			Field(action, "sendEvent", new FsmEvent("NOT_HANDLED"));
 			Run(owner, action);
@@ -248,10 +256,10 @@ namespace Scripts.Tests
 
 			control.Width = 10f;
 			Assert.True(action.Finished);
-			Assert.Equal(new Vector2(10f, 0f), action._value.Value);
+			Assert.Equal(new Vector2(10f, 0f), size.Value);
 
 			control.Width = 20f;
-			Assert.Equal(new Vector2(20f, 0f), action._value.Value);
+			Assert.Equal(new Vector2(20f, 0f), size.Value);
 			Assert.Equal(2, heard);
 		}
 

@@ -211,7 +211,10 @@ namespace Scripts.Tests
 			Assert.True(annScore.Outline);
 			Assert.False(((dfLabel)panel.Controls[0].Controls[0]).Outline);
 
+			listener = GlobalListener();
 			GameCenterManager.reportScore(1000, id);
+			Assert.Equal("Success", listener.Fsm.ActiveStateName);
+			listener = GlobalListener();
 			control.Invoke("LoadUserScore", 0f);
 			EngineLoop.Frame();
 			Assert.Equal(1, control.userRank);

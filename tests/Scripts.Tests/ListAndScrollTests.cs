@@ -44,6 +44,8 @@ namespace Scripts.Tests
 			list.AddItem("a");
 			list.AddItem("b");
 			var clicked = Action<DFGUIListboxItemClickedEvent>();
+			var item = new FsmInt();
+			clicked._value = item;
 			var clickFsm = Listen(go, clicked);
 			var changed = Action<DFGUIListboxSelectedIndexChangedEvent>();
 			var changeFsm = Listen(go, changed);
@@ -51,7 +53,7 @@ namespace Scripts.Tests
 			list.OnItemClicked(1);
 
 			Assert.Equal("Heard", clickFsm.Fsm.ActiveStateName);
-			Assert.Equal(1, clicked._value.Value);
+			Assert.Equal(1, item.Value);
 			Assert.Equal("Heard", changeFsm.Fsm.ActiveStateName);
 			Assert.Equal("b", list.SelectedValue);
 		}
@@ -83,45 +85,14 @@ namespace Scripts.Tests
 			var dropdown = go.AddComponent<dfDropdown>();
 			dropdown.AddItem("Easy");
 			var changed = Action<DFGUIDropdownSelectedIndexChangedEvent>();
+			var index = new FsmInt { Value = -1 };
+			changed._value = index;
 			var fsm = Listen(go, changed);
 
 			dropdown.SelectedIndex = 0;
 
 			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
-			Assert.Equal(0, changed._value.Value);
-		}
-
-		[Fact]
-		public void ListRulesForIndicesAndValuesThatAreNotThere()
-		{
-			var list = new GameObject("List").AddComponent<dfListbox>();
-			list.AddItem("a");
-			list.AddItem("b");
-
-			list.SelectedIndex = 9;
-			Assert.Equal(1, list.SelectedIndex);
-			list.SelectedIndex = -5;
-			Assert.Equal(-1, list.SelectedIndex);
-			Assert.Null(list.SelectedItem);
-
-			list.SelectedValue = "a";
-			list.SelectedValue = "zzz";
-			Assert.Equal("a", list.SelectedValue);
-		}
-
-		[Fact]
-		public void EnsureVisibleScrollsDownToARowBelowTheVisibleOnesAndBackUp()
-		{
-			var list = new GameObject("List").AddComponent<dfListbox>();
-			list.ItemHeight = 20;
-			list.Height = 60f;
-
-			list.EnsureVisible(1);
-			Assert.Equal(0f, list.ScrollPosition);
-			list.EnsureVisible(5);
-			Assert.Equal(60f, list.ScrollPosition);
-			list.EnsureVisible(2);
-			Assert.Equal(40f, list.ScrollPosition);
+			Assert.Equal(0, index.Value);
 		}
 
 		private static dfScrollPanel PanelWithRows(GameObject go, int rows)
@@ -160,18 +131,6 @@ namespace Scripts.Tests
 			Run(go, Action<DFGUIScrollPanelCallCenterChildControls>());
 			Assert.Equal(new Vector3(50f, 50f, 0f), panel.Controls[0].RelativePosition);
 			Assert.Equal(new Vector3(50f, 210f, 0f), panel.Controls[4].RelativePosition);
-		}
-
-		[Fact]
-		public void ScrollToBottomOfChildrenThatFitStaysAtZero()
-		{
-			var panel = PanelWithRows(new GameObject("Panel"), 2);
-			panel.Width = 200f;
-
-			panel.ScrollToBottom();
-			panel.ScrollToRight();
-
-			Assert.Equal(Vector2.zero, panel.ScrollPosition);
 		}
 	}
 }

@@ -111,6 +111,7 @@ namespace Scripts.Tests
 			Assert.Equal("hello", NVPCrypter.DecryptString(secret));
 			Assert.Equal(-17, NVPCrypter.DecryptInt(NVPCrypter.EncryptInt(-17)));
 			Assert.Equal(0.25f, NVPCrypter.DecryptFloat(NVPCrypter.EncryptFloat(0.25f)));
+			Assert.Equal(0.00001f, NVPCrypter.DecryptFloat(NVPCrypter.EncryptFloat(0.00001f)));
 		}
 
 		[Fact]

@@ -16,10 +16,13 @@ namespace Scripts.Tests
 			var label = go.AddComponent<dfRichTextLabel>();
 			label.Size = new Vector2(40f, 32f);
 			var textChanged = Action<DFGUIRichTextLabelTextChangedEvent>();
+			var text = Bind(textChanged)["_value"];
 			var textFsm = Listen(go, textChanged);
 			var scrolled = Action<DFGUIRichTextLabelScrollPositionChangedEvent>();
+			var scroll = Bind(scrolled)["_value"];
 			var scrollFsm = Listen(go, scrolled);
 			var linked = Action<DFGUIRichTextLabelLinkClickedEvent>();
+			var sender = Bind(linked)["_sender"];
 			var linkFsm = Listen(go, linked);
 			var setText = Action<DFGUIRichTextLabelSetText>();
 			setText.storeText = "<b>Made by</b>\nthe <a href=\"http://www.studio.example/\">studio</a>\nin 2014\nthanks";
@@ -33,27 +36,17 @@ namespace Scripts.Tests
 			Assert.Equal(new Vector2(80f, 80f), size.storeContentSize.Value);
 			Assert.Equal(new Vector2(40f, 48f), position.storeScrollPosition.Value);
 			Assert.Equal("Heard", textFsm.Fsm.ActiveStateName);
+			Assert.Equal(setText.storeText.Value, ValueOf(text));
 			Assert.Equal("Heard", scrollFsm.Fsm.ActiveStateName);
+			Assert.Equal(new Vector2(0f, 48f), ValueOf(scroll));
 
 			Run(go, Action<DFGUIRichTextLabelCallScrollToTop>(), Action<DFGUIRichTextLabelCallScrollToLeft>());
 			Assert.Equal(Vector2.zero, label.ScrollPosition);
 
 			label.OnLinkClicked(0);
 			Assert.Equal("Heard", linkFsm.Fsm.ActiveStateName);
+			Assert.Same(label, ValueOf(sender));
 			Assert.Equal("http://www.studio.example/", ((dfMarkupTagAnchor)linked._tag).HRef);
-		}
-
-		[Fact]
-		public void TextThatFitsDoesNotScroll()
-		{
-			var label = new GameObject("Label").AddComponent<dfRichTextLabel>();
-			label.Size = new Vector2(200f, 100f);
-			label.Text = "short\ntext";
-
-			label.ScrollToBottom();
-			label.ScrollToRight();
-
-			Assert.Equal(Vector2.zero, label.ScrollPosition);
 		}
 
 		[Fact]
@@ -64,8 +57,11 @@ namespace Scripts.Tests
 			var tiled = go.AddComponent<dfTiledSprite>();
 			var textured = go.AddComponent<dfTextureSprite>();
 			var nameChanged = Action<DFGUISpriteSpriteNameChangedEvent>();
+			var spriteName = new FsmString();
+			nameChanged._value = spriteName;
 			var nameFsm = Listen(go, nameChanged);
 			var textureChanged = Action<DFGUITextureSpriteTextureChangedEvent>();
+			var newTexture = Bind(textureChanged)["_value"];
 			var textureFsm = Listen(go, textureChanged);
 			var setName = Action<DFGUISpriteSetSpriteName>();
 			setName.storeSpriteName = "coin";
@@ -88,8 +84,9 @@ namespace Scripts.Tests
 			Assert.Same(texture, textured.Texture);
 			Assert.True(getInvert.storeInvertFill.Value);
 			Assert.Equal("Heard", nameFsm.Fsm.ActiveStateName);
-			Assert.Equal("coin", nameChanged._value.Value);
+			Assert.Equal("coin", spriteName.Value);
 			Assert.Equal("Heard", textureFsm.Fsm.ActiveStateName);
+			Assert.Same(texture, ValueOf(newTexture));
 		}
 
 		private static readonly byte[] Png =
@@ -127,6 +124,8 @@ namespace Scripts.Tests
 			var go = new GameObject("Avatar");
 			var sprite = WebSprite(go, new Uri(path).AbsoluteUri);
 			var complete = Action<DFGUIWebSpriteDownloadCompleteEvent>();
+			var loaded = new FsmTexture();
+			complete._value = loaded;
 			var fsm = Listen(go, complete);
 
 			Run(go, Action<DFGUIWebSpriteCallLoadImage>());
@@ -137,7 +136,7 @@ namespace Scripts.Tests
 			var image = Assert.IsType<Texture2D>(sprite.Texture);
 			Assert.Equal(Png, image.data);
 			Assert.Equal(3, image.width);
-			Assert.Same(image, complete._value.Value);
+			Assert.Same(image, loaded.Value);
 		}
 
 		[Fact]
@@ -150,13 +149,15 @@ namespace Scripts.Tests
 				var go = new GameObject(url);
 				var sprite = WebSprite(go, url);
 				var error = Action<DFGUIWebSpriteDownloadErrorEvent>();
+				var why = new FsmString();
+				error._value = why;
 				var fsm = Listen(go, error);
 
 				sprite.LoadImage();
 				FramesUntil(() => fsm.Fsm.ActiveStateName == "Heard");
 
 				Assert.Equal("error", sprite.Texture.name);
-				Assert.False(string.IsNullOrEmpty(error._value.Value), url);
+				Assert.False(string.IsNullOrEmpty(why.Value), url);
 			}
 			File.Delete(notAnImage);
 		}

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
@@ -53,6 +55,29 @@ namespace Scripts.Tests
 			fsm.Fsm.AddTransition("Listen", "HEARD", "Heard");
 			EngineLoop.Frame();
 			return fsm;
+		}
+
+		/// <summary>
+		/// Binds each FSM-variable output field of the action ("_control", "_value", ...) to a new
+		/// variable, as the editor does, and returns the variables by field name.
+		/// </summary>
+		protected static Dictionary<string, NamedVariable> Bind(FsmStateAction action)
+		{
+			var bound = new Dictionary<string, NamedVariable>();
+			foreach (var field in action.GetType().GetFields())
+			{
+				if (field.Name.StartsWith("_") && typeof(NamedVariable).IsAssignableFrom(field.FieldType))
+				{
+					bound[field.Name] = (NamedVariable)Activator.CreateInstance(field.FieldType);
+					field.SetValue(action, bound[field.Name]);
+				}
+			}
+			return bound;
+		}
+
+		protected static object ValueOf(NamedVariable variable)
+		{
+			return variable.GetType().GetProperty("Value").GetValue(variable);
 		}
 
 		protected static void Field(object action, string name, object value)

@@ -27,8 +27,10 @@ namespace Scripts.Tests
 				Action<DFGUITweenColorTweenResetEvent>(), Action<DFGUITweenColorTweenCompletedEvent>(),
 			};
 			var fsms = new PlayMakerFSM[events.Length];
+			var senders = new NamedVariable[events.Length];
 			for (int i = 0; i < events.Length; i++)
 			{
+				senders[i] = Bind(events[i])["_sender"];
 				fsms[i] = Listen(go, events[i]);
 			}
 
@@ -45,9 +47,10 @@ namespace Scripts.Tests
 			Assert.Equal(new Color(0f, 0f, 0f, 1f), tween.Value);
 			Run(go, Action<DFGUITweenColorCallPlay>(), Action<DFGUITweenColorCallStop>());
 
-			foreach (var fsm in fsms)
+			for (int i = 0; i < events.Length; i++)
 			{
-				Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
+				Assert.Equal("Heard", fsms[i].Fsm.ActiveStateName);
+				Assert.Same(tween, ValueOf(senders[i]));
 			}
 		}
 
@@ -60,21 +63,29 @@ namespace Scripts.Tests
 			tween.EndValue = new Color32(200, 100, 0, 255);
 			tween.AutoRun = true;
 			var completed = Action<DFGUITweenColor32TweenCompletedEvent>();
+			var sender = new FsmObject();
+			completed._sender = sender;
 			var completedFsm = Listen(go, completed);
-			var paused = Listen(go, Action<DFGUITweenColor32TweenPausedEvent>());
-			var reset = Listen(go, Action<DFGUITweenColor32TweenResetEvent>());
+			var pausedEvent = Action<DFGUITweenColor32TweenPausedEvent>();
+			var pausedSender = Bind(pausedEvent)["_sender"];
+			var paused = Listen(go, pausedEvent);
+			var resetEvent = Action<DFGUITweenColor32TweenResetEvent>();
+			var resetSender = Bind(resetEvent)["_sender"];
+			var reset = Listen(go, resetEvent);
 
 			Run(go, Action<DFGUITweenColor32CallStart>());
 			Run(go, Action<DFGUITweenColor32CallPause>(), Action<DFGUITweenColor32CallResume>());
 			EngineLoop.Run(70);
 			Assert.Equal(new Color32(200, 100, 0, 255), tween.Value);
 			Assert.Equal("Heard", completedFsm.Fsm.ActiveStateName);
-			Assert.Same(tween, completed._sender.Value);
+			Assert.Same(tween, sender.Value);
 
 			Run(go, Action<DFGUITweenColor32CallPlay>(), Action<DFGUITweenColor32CallStop>(), Action<DFGUITweenColor32CallReset>());
 			Assert.Equal(new Color32(0, 0, 0, 255), tween.Value);
 			Assert.Equal("Heard", paused.Fsm.ActiveStateName);
+			Assert.Same(tween, ValueOf(pausedSender));
 			Assert.Equal("Heard", reset.Fsm.ActiveStateName);
+			Assert.Same(tween, ValueOf(resetSender));
 		}
 
 		[Fact]

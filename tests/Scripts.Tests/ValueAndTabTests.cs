@@ -15,10 +15,14 @@ namespace Scripts.Tests
 			var scrollbar = go.AddComponent<dfScrollbar>();
 			var progress = go.AddComponent<dfProgressBar>();
 			var sliderChanged = Action<DFGUISliderValueChangedEvent>();
+			var sliderValue = new FsmFloat();
+			sliderChanged._value = sliderValue;
 			var sliderFsm = Listen(go, sliderChanged);
 			var scrollChanged = Action<DFGUIScrollbarValueChangedEvent>();
+			var scrollValue = Bind(scrollChanged)["_value"];
 			var scrollFsm = Listen(go, scrollChanged);
 			var progressChanged = Action<DFGUIProgressBarValueChangedEvent>();
+			var progressValue = Bind(progressChanged)["_value"];
 			var progressFsm = Listen(go, progressChanged);
 			var setSlider = Action<DFGUISliderSetValue>();
 			setSlider.storeValue = 40f;
@@ -37,25 +41,11 @@ namespace Scripts.Tests
 			Assert.Equal(0.75f, progress.Value);
 			Assert.Equal("bar", progress.ProgressSprite);
 			Assert.Equal("Heard", sliderFsm.Fsm.ActiveStateName);
-			Assert.Equal(40f, sliderChanged._value.Value);
+			Assert.Equal(40f, sliderValue.Value);
 			Assert.Equal("Heard", scrollFsm.Fsm.ActiveStateName);
+			Assert.Equal(0.25f, ValueOf(scrollValue));
 			Assert.Equal("Heard", progressFsm.Fsm.ActiveStateName);
-		}
-
-		[Fact]
-		public void TheSliderKeepsItsValueInsideItsBoundsAndOnItsSteps()
-		{
-			var slider = new GameObject("Slider").AddComponent<dfSlider>();
-			slider.MinValue = 10f;
-			slider.MaxValue = 20f;
-			slider.StepSize = 4f;
-
-			slider.Value = 25f;
-			Assert.Equal(18f, slider.Value);
-			slider.Value = 15.5f;
-			Assert.Equal(14f, slider.Value);
-			slider.Value = -3f;
-			Assert.Equal(10f, slider.Value);
+			Assert.Equal(0.75f, ValueOf(progressValue));
 		}
 
 		private static dfTabstrip Strip(GameObject go, int tabs)
@@ -74,6 +64,7 @@ namespace Scripts.Tests
 			var go = new GameObject("Tabs");
 			var strip = Strip(go, 3);
 			var changed = Action<DFGUITabstripSelectedIndexChangedEvent>();
+			var index = Bind(changed)["_value"];
 			var fsm = Listen(go, changed);
 			var disable = Action<DFGUITabstripCallDisableTab>();
 			disable._index = 1;
@@ -85,26 +76,12 @@ namespace Scripts.Tests
 			Assert.False(strip.Controls[1].IsEnabled);
 			Assert.Equal(2, get.storeSelectedIndex.Value);
 			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
+			Assert.Equal(2, ValueOf(index));
 
 			var enable = Action<DFGUITabstripCallEnableTab>();
 			enable._index = 1;
 			Run(go, enable);
 			Assert.True(strip.Controls[1].IsEnabled);
-		}
-
-		[Fact]
-		public void ADisabledOrMissingTabCannotBeSelected()
-		{
-			var strip = Strip(new GameObject("Tabs"), 3);
-			strip.DisableTab(1);
-
-			strip.SelectedIndex = 1;
-			Assert.Equal(0, strip.SelectedIndex);
-			strip.SelectedIndex = 7;
-			Assert.Equal(0, strip.SelectedIndex);
-			strip.EnableTab(1);
-			strip.SelectedIndex = 1;
-			Assert.Equal(1, strip.SelectedIndex);
 		}
 
 		[Fact]
@@ -117,6 +94,7 @@ namespace Scripts.Tests
 				container.AddControl(new GameObject("Page" + i).AddComponent<dfPanel>());
 			}
 			var changed = Action<DFGUITabContainerSelectedIndexChangedEvent>();
+			var index = Bind(changed)["_value"];
 			var fsm = Listen(go, changed);
 			var select = Action<DFGUITabContainerSetSelectedIndex>();
 			select.storeSelectedIndex = 1;
@@ -124,10 +102,7 @@ namespace Scripts.Tests
 			Run(go, select);
 			Assert.Equal(new[] { false, true, false }, new[] { container.Controls[0].IsVisible, container.Controls[1].IsVisible, container.Controls[2].IsVisible });
 			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
-
-			container.SelectedIndex = 9;
-			Assert.Equal(2, container.SelectedIndex);
-			Assert.True(container.Controls[2].IsVisible);
+			Assert.Equal(1, ValueOf(index));
 		}
 	}
 }

@@ -58,8 +58,10 @@ namespace HutongGames.PlayMaker.Actions {
 		private void OnEventRaised( dfControl control, float value ) {
 			// Stores the sender and new value in the variables before the event is sent, so the
 			// receiving state can read them.
-			this._control = control;
-			this._value = value;
+			if( this._control != null ) this._control.Value = control;
+			else this._control = control;
+			if( this._value != null ) this._value.Value = value;
+			else this._value = value;
 			// Broadcasting reaches every PlayMakerFSM; otherwise only this action's own FSM
 			// receives the event.
 			if ( this.broadcastEvent ) {

@@ -16,13 +16,16 @@ namespace Scripts.Tests
 			var label = go.AddComponent<dfRichTextLabel>();
 			label.Size = new Vector2(40f, 32f);
 			var textChanged = Action<DFGUIRichTextLabelTextChangedEvent>();
-			var text = Bind(textChanged)["_value"];
+			var text = new FsmString();
+			textChanged._value = text;
 			var textFsm = Listen(go, textChanged);
 			var scrolled = Action<DFGUIRichTextLabelScrollPositionChangedEvent>();
-			var scroll = Bind(scrolled)["_value"];
+			var scroll = new FsmVector2();
+			scrolled._value = scroll;
 			var scrollFsm = Listen(go, scrolled);
 			var linked = Action<DFGUIRichTextLabelLinkClickedEvent>();
-			var sender = Bind(linked)["_sender"];
+			var sender = new FsmObject();
+			linked._sender = sender;
 			var linkFsm = Listen(go, linked);
 			var setText = Action<DFGUIRichTextLabelSetText>();
 			setText.storeText = "<b>Made by</b>\nthe <a href=\"http://www.studio.example/\">studio</a>\nin 2014\nthanks";
@@ -36,16 +39,16 @@ namespace Scripts.Tests
 			Assert.Equal(new Vector2(80f, 80f), size.storeContentSize.Value);
 			Assert.Equal(new Vector2(40f, 48f), position.storeScrollPosition.Value);
 			Assert.Equal("Heard", textFsm.Fsm.ActiveStateName);
-			Assert.Equal(setText.storeText.Value, ValueOf(text));
+			Assert.Equal(setText.storeText.Value, text.Value);
 			Assert.Equal("Heard", scrollFsm.Fsm.ActiveStateName);
-			Assert.Equal(new Vector2(0f, 48f), ValueOf(scroll));
+			Assert.Equal(new Vector2(0f, 48f), scroll.Value);
 
 			Run(go, Action<DFGUIRichTextLabelCallScrollToTop>(), Action<DFGUIRichTextLabelCallScrollToLeft>());
 			Assert.Equal(Vector2.zero, label.ScrollPosition);
 
 			label.OnLinkClicked(0);
 			Assert.Equal("Heard", linkFsm.Fsm.ActiveStateName);
-			Assert.Same(label, ValueOf(sender));
+			Assert.Same(label, sender.Value);
 			Assert.Equal("http://www.studio.example/", ((dfMarkupTagAnchor)linked._tag).HRef);
 		}
 
@@ -61,7 +64,8 @@ namespace Scripts.Tests
 			nameChanged._value = spriteName;
 			var nameFsm = Listen(go, nameChanged);
 			var textureChanged = Action<DFGUITextureSpriteTextureChangedEvent>();
-			var newTexture = Bind(textureChanged)["_value"];
+			var newTexture = new FsmTexture();
+			textureChanged._value = newTexture;
 			var textureFsm = Listen(go, textureChanged);
 			var setName = Action<DFGUISpriteSetSpriteName>();
 			setName.storeSpriteName = "coin";
@@ -86,7 +90,7 @@ namespace Scripts.Tests
 			Assert.Equal("Heard", nameFsm.Fsm.ActiveStateName);
 			Assert.Equal("coin", spriteName.Value);
 			Assert.Equal("Heard", textureFsm.Fsm.ActiveStateName);
-			Assert.Same(texture, ValueOf(newTexture));
+			Assert.Same(texture, newTexture.Value);
 		}
 
 		private static readonly byte[] Png =

@@ -66,12 +66,10 @@ namespace Scripts.Tests
 			var sender = new FsmObject();
 			completed._sender = sender;
 			var completedFsm = Listen(go, completed);
-			var pausedEvent = Action<DFGUITweenColor32TweenPausedEvent>();
-			var pausedSender = Bind(pausedEvent)["_sender"];
-			var paused = Listen(go, pausedEvent);
-			var resetEvent = Action<DFGUITweenColor32TweenResetEvent>();
-			var resetSender = Bind(resetEvent)["_sender"];
-			var reset = Listen(go, resetEvent);
+			var pausedSender = new FsmObject();
+			var paused = Listen(go, new DFGUITweenColor32TweenPausedEvent { _sender = pausedSender });
+			var resetSender = new FsmObject();
+			var reset = Listen(go, new DFGUITweenColor32TweenResetEvent { _sender = resetSender });
 
 			Run(go, Action<DFGUITweenColor32CallStart>());
 			Run(go, Action<DFGUITweenColor32CallPause>(), Action<DFGUITweenColor32CallResume>());
@@ -83,9 +81,9 @@ namespace Scripts.Tests
 			Run(go, Action<DFGUITweenColor32CallPlay>(), Action<DFGUITweenColor32CallStop>(), Action<DFGUITweenColor32CallReset>());
 			Assert.Equal(new Color32(0, 0, 0, 255), tween.Value);
 			Assert.Equal("Heard", paused.Fsm.ActiveStateName);
-			Assert.Same(tween, ValueOf(pausedSender));
+			Assert.Same(tween, pausedSender.Value);
 			Assert.Equal("Heard", reset.Fsm.ActiveStateName);
-			Assert.Same(tween, ValueOf(resetSender));
+			Assert.Same(tween, resetSender.Value);
 		}
 
 		[Fact]

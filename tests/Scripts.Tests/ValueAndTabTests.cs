@@ -19,10 +19,12 @@ namespace Scripts.Tests
 			sliderChanged._value = sliderValue;
 			var sliderFsm = Listen(go, sliderChanged);
 			var scrollChanged = Action<DFGUIScrollbarValueChangedEvent>();
-			var scrollValue = Bind(scrollChanged)["_value"];
+			var scrollValue = new FsmFloat();
+			scrollChanged._value = scrollValue;
 			var scrollFsm = Listen(go, scrollChanged);
 			var progressChanged = Action<DFGUIProgressBarValueChangedEvent>();
-			var progressValue = Bind(progressChanged)["_value"];
+			var progressValue = new FsmFloat();
+			progressChanged._value = progressValue;
 			var progressFsm = Listen(go, progressChanged);
 			var setSlider = Action<DFGUISliderSetValue>();
 			setSlider.storeValue = 40f;
@@ -43,9 +45,9 @@ namespace Scripts.Tests
 			Assert.Equal("Heard", sliderFsm.Fsm.ActiveStateName);
 			Assert.Equal(40f, sliderValue.Value);
 			Assert.Equal("Heard", scrollFsm.Fsm.ActiveStateName);
-			Assert.Equal(0.25f, ValueOf(scrollValue));
+			Assert.Equal(0.25f, scrollValue.Value);
 			Assert.Equal("Heard", progressFsm.Fsm.ActiveStateName);
-			Assert.Equal(0.75f, ValueOf(progressValue));
+			Assert.Equal(0.75f, progressValue.Value);
 		}
 
 		private static dfTabstrip Strip(GameObject go, int tabs)
@@ -64,7 +66,8 @@ namespace Scripts.Tests
 			var go = new GameObject("Tabs");
 			var strip = Strip(go, 3);
 			var changed = Action<DFGUITabstripSelectedIndexChangedEvent>();
-			var index = Bind(changed)["_value"];
+			var index = new FsmInt();
+			changed._value = index;
 			var fsm = Listen(go, changed);
 			var disable = Action<DFGUITabstripCallDisableTab>();
 			disable._index = 1;
@@ -76,7 +79,7 @@ namespace Scripts.Tests
 			Assert.False(strip.Controls[1].IsEnabled);
 			Assert.Equal(2, get.storeSelectedIndex.Value);
 			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
-			Assert.Equal(2, ValueOf(index));
+			Assert.Equal(2, index.Value);
 
 			var enable = Action<DFGUITabstripCallEnableTab>();
 			enable._index = 1;
@@ -94,7 +97,8 @@ namespace Scripts.Tests
 				container.AddControl(new GameObject("Page" + i).AddComponent<dfPanel>());
 			}
 			var changed = Action<DFGUITabContainerSelectedIndexChangedEvent>();
-			var index = Bind(changed)["_value"];
+			var index = new FsmInt();
+			changed._value = index;
 			var fsm = Listen(go, changed);
 			var select = Action<DFGUITabContainerSetSelectedIndex>();
 			select.storeSelectedIndex = 1;
@@ -102,7 +106,7 @@ namespace Scripts.Tests
 			Run(go, select);
 			Assert.Equal(new[] { false, true, false }, new[] { container.Controls[0].IsVisible, container.Controls[1].IsVisible, container.Controls[2].IsVisible });
 			Assert.Equal("Heard", fsm.Fsm.ActiveStateName);
-			Assert.Equal(1, ValueOf(index));
+			Assert.Equal(1, index.Value);
 		}
 	}
 }

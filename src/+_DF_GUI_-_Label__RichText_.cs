@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 [ActionCategory("zz_DF GUI - Label (RichText)")]
 [Tooltip("Gets the component's Outline property")]

@@ -1,6 +1,7 @@
 using HutongGames.PlayMaker;
 
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Action that stays subscribed to the control's AnchorChanged event while its state is active and

@@ -1,6 +1,7 @@
 using HutongGames.PlayMaker;
 
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Action that forwards the control's ControlRemoved event, raised when a child is removed, as an

@@ -1,6 +1,7 @@
 using HutongGames.PlayMaker;
 
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Action that listens to the control's DoubleClick event only while its state is active and relays

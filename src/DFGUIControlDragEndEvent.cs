@@ -1,6 +1,7 @@
 using HutongGames.PlayMaker;
 
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Action that forwards the control's DragEnd event as an FSM event while its state is active.

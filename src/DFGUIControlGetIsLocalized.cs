@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using HutongGames.PlayMaker;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Copies the IsLocalized flag of a dfControl into an FsmBool variable, once or on every frame.

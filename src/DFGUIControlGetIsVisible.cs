@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using HutongGames.PlayMaker;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Reads IsVisible from a dfControl into an FsmBool variable, once or continuously.

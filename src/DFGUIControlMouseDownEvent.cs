@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using HutongGames.PlayMaker;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Listens to one dfControl's MouseDown event only while the owning state is active: it subscribes

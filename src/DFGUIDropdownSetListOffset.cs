@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 [Tooltip("Sets the component's ListOffset property")]
 [ActionCategory("zz_DF GUI - Dropdown")]

@@ -8,7 +8,7 @@ using HutongGames.PlayMaker;
 public sealed class DFGUIListboxCallAddItem : FsmStateAction
 {
 	[RequiredField()]
-	[CheckForComponent( typeof( dfControl ) )]
+	[CheckForComponent( typeof( dfListbox ) )]
 	[Tooltip("The GameObject containing the dfListbox component")]
 	public FsmOwnerDefault target;
 

@@ -6,7 +6,7 @@ public sealed class DFGUIRichTextLabelCallScrollToBottom : FsmStateAction
     private dfRichTextLabel cachedTarget;
     [RequiredField]
     [Tooltip("The GameObject containing the dfRichTextLabel component")]
-    [CheckForComponent(typeof(dfControl))]
+    [CheckForComponent(typeof(dfRichTextLabel))]
     public FsmOwnerDefault target;
     [Tooltip("If there is more than one dfRichTextLabel component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]
     public dfRichTextLabel targetComponent;

@@ -4,7 +4,7 @@ using HutongGames.PlayMaker;
 public sealed class DFGUIRichTextLabelCallScrollToLeft : FsmStateAction
 {
     private dfRichTextLabel cachedTarget;
-    [CheckForComponent(typeof(dfControl))]
+    [CheckForComponent(typeof(dfRichTextLabel))]
     [Tooltip("The GameObject containing the dfRichTextLabel component")]
     [RequiredField]
     public FsmOwnerDefault target;

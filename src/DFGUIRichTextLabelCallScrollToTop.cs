@@ -5,7 +5,7 @@ public sealed class DFGUIRichTextLabelCallScrollToTop : FsmStateAction
 {
     private dfRichTextLabel cachedTarget;
     [RequiredField]
-    [CheckForComponent(typeof(dfControl))]
+    [CheckForComponent(typeof(dfRichTextLabel))]
     [Tooltip("The GameObject containing the dfRichTextLabel component")]
     public FsmOwnerDefault target;
     [Tooltip("If there is more than one dfRichTextLabel component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]

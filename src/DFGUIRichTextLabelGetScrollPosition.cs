@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 [Tooltip("Gets the component's ScrollPosition property")]
 [ActionCategory("zz_DF GUI - Label (RichText)")]

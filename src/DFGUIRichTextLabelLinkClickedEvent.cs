@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 [Tooltip("Sends an FSM event when a component's LinkClicked event is raised")]
 [ActionCategory("zz_DF GUI - Label (RichText)")]

@@ -9,7 +9,7 @@ using HutongGames.PlayMaker;
     {
 		#region Action parameters
 
-        [RequiredField, CheckForComponent(typeof(dfControl)), Tooltip("The GameObject containing the dfScrollPanel component")]
+        [RequiredField, CheckForComponent(typeof(dfScrollPanel)), Tooltip("The GameObject containing the dfScrollPanel component")]
         public FsmOwnerDefault target;
 
         [Tooltip("If there is more than one dfScrollPanel component on the GameObject, drag the specific instance onto this slot. Leave blank otherwise.")]

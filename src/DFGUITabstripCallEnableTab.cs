@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 
 /// <summary>
@@ -11,7 +12,7 @@ public sealed class DFGUITabstripCallEnableTab : FsmStateAction
     private dfTabstrip cachedTarget;
     
 	[RequiredField]
-    [CheckForComponent(typeof(dfControl))]
+    [CheckForComponent(typeof(dfTabstrip))]
     [Tooltip("The GameObject containing the dfTabstrip component")]
     public FsmOwnerDefault target;
 	

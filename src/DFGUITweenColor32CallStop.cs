@@ -1,5 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Calls Stop on a dfTweenColor32 once on entry, or on entry and then every frame when everyFrame
@@ -12,7 +13,7 @@ public sealed class DFGUITweenColor32CallStop : FsmStateAction
 	private dfTweenColor32 cachedTarget;
 
     [RequiredField]
-    [CheckForComponent(typeof(dfControl))]
+    [CheckForComponent(typeof(dfTweenColor32))]
     [Tooltip("The GameObject containing the dfTweenColor32 component")]
     public FsmOwnerDefault target;
 

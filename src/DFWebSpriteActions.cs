@@ -1,5 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 #region Properties
 
@@ -422,7 +423,7 @@ public sealed class DFGUIWebSpriteCallLoadImage : FsmStateAction
 	private dfWebSprite cachedTarget;
 
 	[RequiredField]
-	[CheckForComponent( typeof( dfControl ) )]
+	[CheckForComponent( typeof( dfWebSprite ) )]
 	[Tooltip( "The GameObject containing the dfWebSprite component" )]
 	public FsmOwnerDefault target;
 

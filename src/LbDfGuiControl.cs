@@ -90,10 +90,10 @@ public class LbDfGuiControl : MonoBehaviour
         {
             Debug.LogWarning("MW start showing scores");
 
-            // For example, startRank 1 and numberOfRanks 10 give endRank 11, and the inclusive
-            // loop walks ranks 1 to 11.
+            // For example, startRank 1 and numberOfRanks 10 give endRank 11, and the loop walks
+            // ranks 1 to 10.
             endRank = startRank + numberOfRanks;
-            for (int i = startRank; i <= endRank; i++)
+            for (int i = startRank; i < endRank; i++)
 			{
                 // A null score is treated as the end of the loaded data and stops the loop.
                 GCScore score = loadedLeaderBoard.GetScore(i, GCBoardTimeSpan.ALL_TIME, diplayCollection);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 #region Tween
 
@@ -12,7 +13,7 @@ public sealed class DFGUITweenColorCallDisable : FsmStateAction
 	private dfTweenColor cachedTarget;
 
 	[RequiredField]
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	public FsmOwnerDefault target;
 
@@ -66,7 +67,7 @@ public sealed class DFGUITweenColorCallEnable : FsmStateAction
 	private dfTweenColor cachedTarget;
 
 	[RequiredField]
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	public FsmOwnerDefault target;
 
@@ -119,7 +120,7 @@ public sealed class DFGUITweenColorCallPause : FsmStateAction
 {
 	private dfTweenColor cachedTarget;
 
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	[RequiredField]
 	public FsmOwnerDefault target;
@@ -173,7 +174,7 @@ public sealed class DFGUITweenColorCallPlay : FsmStateAction
 {
 	private dfTweenColor cachedTarget;
 
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	[RequiredField]
 	public FsmOwnerDefault target;
@@ -230,7 +231,7 @@ public sealed class DFGUITweenColorCallReset : FsmStateAction
 	private dfTweenColor cachedTarget;
 
 	[RequiredField]
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	public FsmOwnerDefault target;
 
@@ -283,7 +284,7 @@ public sealed class DFGUITweenColorCallResume : FsmStateAction
 {
 	private dfTweenColor cachedTarget;
 
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	[RequiredField]
 	public FsmOwnerDefault target;
@@ -337,7 +338,7 @@ public sealed class DFGUITweenColorCallStart : FsmStateAction
 {
 	private dfTweenColor cachedTarget;
 
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	[RequiredField]
 	public FsmOwnerDefault target;
@@ -391,7 +392,7 @@ public sealed class DFGUITweenColorCallStop : FsmStateAction
 {
 	private dfTweenColor cachedTarget;
 
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfTweenColor))]
 	[Tooltip("The GameObject containing the dfTweenColor component")]
 	[RequiredField]
 	public FsmOwnerDefault target;

@@ -1,5 +1,6 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 #region dfDropdown
 
@@ -763,7 +764,7 @@ public sealed class DFGUIDropdownCallAddItem : FsmStateAction
     #region Public Variables
 
 	[RequiredField()]
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfDropdown))]
 	[Tooltip("The GameObject containing the dfDropdown component")]
 	public FsmOwnerDefault target;
 
@@ -831,7 +832,7 @@ public sealed class DFGUIDropdownCallClosePopup : FsmStateAction
     #region Public Variables
 
 	[RequiredField()]
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfDropdown))]
 	[Tooltip("The GameObject containing the dfDropdown component")]
 	public FsmOwnerDefault target;
 
@@ -893,7 +894,7 @@ public sealed class DFGUIDropdownCallOpenPopup : FsmStateAction
     #region Public Variables
 
 	[RequiredField()]
-	[CheckForComponent(typeof(dfControl))]
+	[CheckForComponent(typeof(dfDropdown))]
 	[Tooltip("The GameObject containing the dfDropdown component")]
 	public FsmOwnerDefault target;
 

@@ -5,6 +5,7 @@ using HutongGames.PlayMaker;
 using UnityEngine;
 
 using Debug = UnityEngine.Debug;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Reads dfSlider.StepSize into an FSM float, once on entry or again on every frame while the state

@@ -5,6 +5,7 @@ using HutongGames.PlayMaker;
 using UnityEngine;
 
 using Debug = UnityEngine.Debug;
+using TooltipAttribute = HutongGames.PlayMaker.TooltipAttribute;
 
 /// <summary>
 /// Reads dfSprite.FillAmount into an FSM float, once or every frame.

@@ -42,7 +42,7 @@ public sealed class DFGUIScrollPanelGetAutoLayout : FsmStateAction
 	{
 		// An explicitly assigned component takes priority over the owner lookup.
 		this.cachedTarget = ( this.targetComponent ?? base.Fsm.GetOwnerDefaultTarget( this.target ).GetComponent<dfScrollPanel>() );
-		this.storeAutoLayout.Value = (bool)this.cachedTarget.AutoLayout;
+		this.storeAutoLayout.Value = this.cachedTarget.AutoLayout;
 		
 		// Without everyFrame the action finishes at once, so OnUpdate never runs.
 		if (!everyFrame)
@@ -55,7 +55,7 @@ public sealed class DFGUIScrollPanelGetAutoLayout : FsmStateAction
 	{
 		if (everyFrame)
 		{
-			this.storeAutoLayout.Value = (bool)this.cachedTarget.AutoLayout;
+			this.storeAutoLayout.Value = this.cachedTarget.AutoLayout;
 		}
 	}
 

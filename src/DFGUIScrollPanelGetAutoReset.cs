@@ -42,7 +42,7 @@ public sealed class DFGUIScrollPanelGetAutoReset : FsmStateAction
 	{
 		// An explicitly assigned component takes priority over the owner lookup.
 		this.cachedTarget = ( this.targetComponent ?? base.Fsm.GetOwnerDefaultTarget( this.target ).GetComponent<dfScrollPanel>() );
-		this.storeAutoReset.Value = (bool)this.cachedTarget.AutoReset;
+		this.storeAutoReset.Value = this.cachedTarget.AutoReset;
 		
 		// Without everyFrame the action finishes at once, so OnUpdate never runs.
 		if (!everyFrame)
@@ -55,7 +55,7 @@ public sealed class DFGUIScrollPanelGetAutoReset : FsmStateAction
 	{
 		if (everyFrame)
 		{
-			this.storeAutoReset.Value = (bool)this.cachedTarget.AutoReset;
+			this.storeAutoReset.Value = this.cachedTarget.AutoReset;
 		}
 	}
 

@@ -43,7 +43,7 @@ public sealed class DFGUIScrollPanelGetBackgroundColor : FsmStateAction
 		this.cachedTarget = ( this.targetComponent ?? base.Fsm.GetOwnerDefaultTarget( this.target ).GetComponent<dfScrollPanel>() );
 		// Color32 converts to Color with each channel divided by 255, e.g. 255,128,0,255 becomes
 		// 1, about 0.502, 0, 1.
-		this.storeBackgroundColor.Value = (Color)this.cachedTarget.BackgroundColor;
+		this.storeBackgroundColor.Value = this.cachedTarget.BackgroundColor;
 		
 		// Without everyFrame the action finishes at once, so OnUpdate never runs.
 		if (!everyFrame)
@@ -56,7 +56,7 @@ public sealed class DFGUIScrollPanelGetBackgroundColor : FsmStateAction
 	{
 		if (everyFrame)
 		{
-			this.storeBackgroundColor.Value = (Color)this.cachedTarget.BackgroundColor;
+			this.storeBackgroundColor.Value = this.cachedTarget.BackgroundColor;
 		}
 	}
 

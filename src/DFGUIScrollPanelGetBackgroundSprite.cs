@@ -42,7 +42,7 @@ public sealed class DFGUIScrollPanelGetBackgroundSprite : FsmStateAction
 	{
 		// An explicitly assigned component takes priority over the owner lookup.
 		this.cachedTarget = ( this.targetComponent ?? base.Fsm.GetOwnerDefaultTarget( this.target ).GetComponent<dfScrollPanel>() );
-		this.storeBackgroundSprite.Value = (string)this.cachedTarget.BackgroundSprite;
+		this.storeBackgroundSprite.Value = this.cachedTarget.BackgroundSprite;
 		
 		// Without everyFrame the action finishes at once, so OnUpdate never runs.
 		if (!everyFrame)
@@ -55,7 +55,7 @@ public sealed class DFGUIScrollPanelGetBackgroundSprite : FsmStateAction
 	{
 		if (everyFrame)
 		{
-			this.storeBackgroundSprite.Value = (string)this.cachedTarget.BackgroundSprite;
+			this.storeBackgroundSprite.Value = this.cachedTarget.BackgroundSprite;
 		}
 	}
 

@@ -43,7 +43,7 @@ public sealed class DFGUIScrollPanelGetCanFocus : FsmStateAction
 	{
 		// An explicitly assigned component takes priority over the owner lookup.
 		this.cachedTarget = ( this.targetComponent ?? base.Fsm.GetOwnerDefaultTarget( this.target ).GetComponent<dfScrollPanel>() );
-		this.storeCanFocus.Value = (bool)this.cachedTarget.CanFocus;
+		this.storeCanFocus.Value = this.cachedTarget.CanFocus;
 		
 		// Without everyFrame the action finishes at once, so OnUpdate never runs.
 		if (!everyFrame)
@@ -56,7 +56,7 @@ public sealed class DFGUIScrollPanelGetCanFocus : FsmStateAction
 	{
 		if (everyFrame)
 		{
-			this.storeCanFocus.Value = (bool)this.cachedTarget.CanFocus;
+			this.storeCanFocus.Value = this.cachedTarget.CanFocus;
 		}
 	}
 

@@ -42,7 +42,7 @@ public sealed class DFGUIScrollPanelGetScrollPosition : FsmStateAction
 	{
 		// An explicitly assigned component takes priority over the owner lookup.
 		this.cachedTarget = ( this.targetComponent ?? base.Fsm.GetOwnerDefaultTarget( this.target ).GetComponent<dfScrollPanel>() );
-		this.storeScrollPosition.Value = (UnityEngine.Vector2)this.cachedTarget.ScrollPosition;
+		this.storeScrollPosition.Value = this.cachedTarget.ScrollPosition;
 		
 		// Without everyFrame the action finishes at once; use everyFrame to follow scrolling as it
 		// happens.
@@ -56,7 +56,7 @@ public sealed class DFGUIScrollPanelGetScrollPosition : FsmStateAction
 	{
 		if (everyFrame)
 		{
-			this.storeScrollPosition.Value = (UnityEngine.Vector2)this.cachedTarget.ScrollPosition;
+			this.storeScrollPosition.Value = this.cachedTarget.ScrollPosition;
 		}
 	}
 

@@ -59,7 +59,7 @@ public sealed class DFGUIScrollPanelSetBackgroundColor : FsmStateAction
 		
 		// Converting Color to Color32 turns each 0..1 channel into a byte, so close float values
 		// can give the same colour, e.g. 0.5 becomes 127.
-		this.cachedTarget.BackgroundColor = (UnityEngine.Color32)this.storeBackgroundColor.Value;
+		this.cachedTarget.BackgroundColor = this.storeBackgroundColor.Value;
 		
 		if (!everyFrame)
 		{
@@ -71,7 +71,7 @@ public sealed class DFGUIScrollPanelSetBackgroundColor : FsmStateAction
 	{
 		if (everyFrame)
 		{
-			this.cachedTarget.BackgroundColor = (UnityEngine.Color32)this.storeBackgroundColor.Value;
+			this.cachedTarget.BackgroundColor = this.storeBackgroundColor.Value;
 		}
 	}
 

@@ -54,7 +54,7 @@ public sealed class DFGUIScrollPanelSetScrollPosition : FsmStateAction
 			this._previousValue = this.cachedTarget.ScrollPosition;
 		}
 		
-		this.cachedTarget.ScrollPosition = (UnityEngine.Vector2)this.storeScrollPosition.Value;
+		this.cachedTarget.ScrollPosition = this.storeScrollPosition.Value;
 		
 		if (!everyFrame)
 		{
@@ -68,7 +68,7 @@ public sealed class DFGUIScrollPanelSetScrollPosition : FsmStateAction
 		{
 			// Writing every frame pins the panel at this position, overriding any scrolling while
 			// the state is active.
-			this.cachedTarget.ScrollPosition = (UnityEngine.Vector2)this.storeScrollPosition.Value;
+			this.cachedTarget.ScrollPosition = this.storeScrollPosition.Value;
 		}
 	}
 

@@ -221,7 +221,7 @@ public sealed class DFGUITextureSpriteTextureChangedEvent : FsmStateAction
 		// The sender and the new texture are stored before the event is sent, so any state reached
 		// by that event can read them.
 		if( this._control != null ) this._control.Value = control;
-		else this._control = (FsmObject)control;
+		else this._control = control;
 		if( this._value != null ) this._value.Value = value;
 		else this._value = new FsmTexture { Value = value };
 

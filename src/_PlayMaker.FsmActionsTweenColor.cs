@@ -507,7 +507,7 @@ public sealed class DFGUITweenColorTweenCompletedEvent : FsmStateAction
 		// The sender is stored before the event is sent, so a state reached by that event can read
 		// which tween completed.
 		if( this._sender != null ) this._sender.Value = sender;
-		else this._sender = (FsmObject)sender;
+		else this._sender = sender;
 
 		// Broadcasting sends the event to every PlayMaker FSM, not only the one that owns this
 		// action.

@@ -518,9 +518,9 @@ public sealed class DFGUISliderValueChangedEvent : FsmStateAction
 		// Records the raising control and its new value before the event is sent, so states
 		// reached through the event can read them.
 		if( this._control != null ) this._control.Value = control;
-		else this._control = (FsmObject)(UnityEngine.Object)control;
+		else this._control = control;
 		if( this._value != null ) this._value.Value = value;
-		else this._value = (FsmFloat)value;
+		else this._value = value;
 
         // When broadcast, every FSM receives sendEvent; otherwise only this action's own FSM does.
         if (this.broadcastEvent)

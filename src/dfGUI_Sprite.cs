@@ -508,9 +508,9 @@ public sealed class DFGUISpriteSpriteNameChangedEvent : FsmStateAction
 		// The control and the new name are stored before sending, so the receiving state can read
 		// them.
 		if( this._control != null ) this._control.Value = control;
-		else this._control = (FsmObject)(UnityEngine.Object)control;
+		else this._control = control;
 		if( this._value != null ) this._value.Value = value;
-		else this._value = (FsmString)value;
+		else this._value = value;
 
         // Broadcasting reaches every FSM; otherwise only this action's FSM gets sendEvent.
         if (this.broadcastEvent)

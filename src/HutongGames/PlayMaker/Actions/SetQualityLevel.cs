@@ -26,11 +26,8 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			int qualityInt = levelIndex.Value;
-			bool expensive = applyExpensiveChanges.Value;
-
-			// When false, Unity skips costly changes such as anti-aliasing.
-			QualitySettings.SetQualityLevel(qualityInt,expensive);
+			// When applyExpensiveChanges is false, Unity skips costly changes such as anti-aliasing.
+			QualitySettings.SetQualityLevel(levelIndex.Value, applyExpensiveChanges.Value);
 
 			Finish();
 		}

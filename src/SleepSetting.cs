@@ -7,12 +7,11 @@ public class SleepSetting : MonoBehaviour {
 	}
 	
 	public void NeverSleep () {
-		// -1 equals SleepTimeout.NeverSleep.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	public void SystemSleep() {
-		// -2 equals SleepTimeout.SystemSetting, restoring the device default.
-		Screen.sleepTimeout = -2;
+		// Restores the device default.
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 }

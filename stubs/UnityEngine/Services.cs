@@ -73,8 +73,13 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		/// <summary>-1 never sleeps, -2 follows the system setting (the start value).</summary>
-		public static int sleepTimeout = -2;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
 	}
 
 	public static class AudioListener

@@ -109,13 +109,13 @@ public class LbDfGuiControl : MonoBehaviour
                     dfLabel currScoreLabel = newScore.Controls[0] as dfLabel;
                     dfLabel currRankLabel = newScore.Controls[1] as dfLabel;
 
-                    GameCenterPlayerTemplate templateTwo = GameCenterManager.GetPlayerById(score.playerId);
+                    GameCenterPlayerTemplate playerTemplate = GameCenterManager.GetPlayerById(score.playerId);
                     // If the player is unknown to the manager, the name label keeps the prefab's
                     // text.
-                    if (templateTwo != null)
+                    if (playerTemplate != null)
                     {
-                        currPlayerLabel.Text = "" + templateTwo.alias;
-                        Debug.LogWarning("Name:" + templateTwo.alias);
+                        currPlayerLabel.Text = "" + playerTemplate.alias;
+                        Debug.LogWarning("Name:" + playerTemplate.alias);
                     }
                     currScoreLabel.Text = score.GetLongScore() + "";
                     currRankLabel.Text = i + ".";

@@ -130,24 +130,24 @@ public class LeaderBoardControl : MonoBehaviour {
 			var panelItem = m_scrollPanel.AddPrefab (m_scoreEntryPrefab);
 			// Relies on the prefab's child order: 0 score, 1 rank, 2 name. Reordering the children
 			// swaps the labels.
-			var checkName = panelItem.Controls [2] as dfLabel;
-			var checkScore = panelItem.Controls [0] as dfLabel;
-			var checkRank = panelItem.Controls [1] as dfLabel;
+			var nameLabel = panelItem.Controls [2] as dfLabel;
+			var scoreLabel = panelItem.Controls [0] as dfLabel;
+			var rankLabel = panelItem.Controls [1] as dfLabel;
 
-			checkName.Text = "" + scoreEntry.playerName;
-			checkScore.Text = scoreEntry.score + "";
-			checkRank.Text = rowCounter + ".";
+			nameLabel.Text = "" + scoreEntry.playerName;
+			scoreLabel.Text = scoreEntry.score + "";
+			rankLabel.Text = rowCounter + ".";
 
 			// Exact, case-sensitive match. Every matching row is decorated, and rowOfPlayer ends
 			// on the last match.
 			if (scoreEntry.playerName == m_playerName) {
 				rowOfPlayer = i;
-				checkName.Color = playerColor;
-				checkScore.Color = playerColor;
-				checkRank.Color = playerColor;
-				checkName.Outline = true;
-				checkScore.Outline = true;
-				checkRank.Outline = true;
+				nameLabel.Color = playerColor;
+				scoreLabel.Color = playerColor;
+				rankLabel.Color = playerColor;
+				nameLabel.Outline = true;
+				scoreLabel.Outline = true;
+				rankLabel.Outline = true;
 
 				Debug.LogWarning ("found player in scrollpanel, decorated");
 			}
@@ -156,12 +156,12 @@ public class LeaderBoardControl : MonoBehaviour {
 			rowCounter = rowCounter + 1;
 		}
 
-		Vector2 m_scrollPosition = m_scrollPanel.ScrollPosition;
+		Vector2 scrollPosition = m_scrollPanel.ScrollPosition;
 		// Assumes 40-pixel rows and keeps the player two rows below the top. Row 5 gives 120, and
 		// a player who is not found gives -120.
-		m_scrollPosition.y = rowOfPlayer*40-80;
-		scrollPosY = m_scrollPosition.y;
-		Debug.LogWarning ("Scroll position" + m_scrollPosition);
+		scrollPosition.y = rowOfPlayer*40-80;
+		scrollPosY = scrollPosition.y;
+		Debug.LogWarning ("Scroll position" + scrollPosition);
 
 	}
 

@@ -6,10 +6,6 @@ public class Chartboost33ShowInt2 : MonoBehaviour {
 
 	public bool preFetchVideo = false;
 
-	public Chartboost33ShowInt2() :base ()
-    {
-
-    }
 	// Use this for initialization
 	public void Start () {
         // Read once at start, so changing preFetchVideo later has no effect on prefetching.

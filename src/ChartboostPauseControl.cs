@@ -4,10 +4,6 @@ using UnityEngine;
 public class ChartboostPauseControl : MonoBehaviour {
 
 	public bool AddVisible;
-	public ChartboostPauseControl() :base ()
-    {
-        
-    }
 
     // Update is called once per frame
     public void Update()
